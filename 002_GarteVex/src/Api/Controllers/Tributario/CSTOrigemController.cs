@@ -1,0 +1,20 @@
+using AutoMapper;
+using Microsoft.AspNetCore.Mvc;
+using GarteVex.Controllers;
+using GarteVex.DataContext.Context;
+using GarteVex.Domain.Models.Produtos;
+
+namespace GarteVex.Api.Controllers.Tributario;
+
+[Route("api/[controller]")]
+[ApiController]
+[ApiExplorerSettings(GroupName = "Tributario-v1")]
+public class CSTOrigemController : GenericController<CSTOrigem>
+{
+    private readonly IMapper _mapper;
+
+    public CSTOrigemController(EFContext context, IMapper mapper) : base(context, mapper)
+    {
+        _mapper = mapper;
+    }
+}

@@ -1,0 +1,27 @@
+using Microsoft.AspNetCore.Mvc;
+using GarteVex.Domain.Models;
+using System;
+using System.Security.Claims;
+using System.Threading.Tasks;
+
+namespace GarteVex.Api.Controllers.g
+{
+	[ApiController]
+	[Route("api/[controller]")]
+	public class BaseController<T> : ControllerBase where T : class, IEntity
+	{
+		private IGenericRepository<T> _repository;
+
+		public BaseController(IGenericRepository<T> repository)
+		{
+			_repository = repository;
+		}
+
+		[HttpGet]
+		public virtual async Task<ActionResult> Get(Guid? id = null)
+		{
+			var cadastros = _repository.GetAll();
+			return Ok(cadastros);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace GarteVex.DataContext.Migrations
+{
+    /// <inheritdoc />
+    public partial class Base_inicial_17 : Migration
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+
+using GarteVex.DataContext.Context;
+#nullable disable
+
+namespace GarteVex.DataContext.Migrations
+{
+    public partial class Base_inicial_7 : Migration
+    {
+        /// <summary>
+        /// Empty constructor; the migration's schema steps and identifier come from other parts of
+        /// this partial class.
+        /// </summary>
+        public Base_inicial_7()
+        {
+        }
+    }
+}
