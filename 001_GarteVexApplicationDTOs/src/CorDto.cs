@@ -1,3 +1,4 @@
+using GarteVex.Application.DTOs.Interfaces;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;

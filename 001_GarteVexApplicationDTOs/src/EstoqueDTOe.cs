@@ -1,3 +1,4 @@
+using GarteVex.Application.DTOs.Interfaces;
 using GarteVex.Domain.Models.Produtos;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -1,3 +1,4 @@
+using GarteVex.Application.DTOs.Interfaces;
 using GarteVex.Domain.Models.Enums;
 using GarteVex.Domain.Models.Produtos;
 using System;
@@ -16,7 +17,7 @@ namespace GarteVex.Application.DTOs
         /// <summary>
         /// Domain entity, not a DTO, so its whole shape goes out when serialized.
         /// </summary>
-        public Produto? Produto { get; set; }
+        public GarteVex.Domain.Models.Produtos.Produto? Produto { get; set; }
         public Guid LocalEstoqueId { get; set; }     // Chave estrangeira para LocalEstoque
         public LocalEstoque? LocalEstoque { get; set; }
         public decimal Quantidade { get; set; }

@@ -1,4 +1,4 @@
-using GarteVex.Domain.Entities;
+using GarteVex.Application.DTOs.Interfaces;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;

@@ -7,8 +7,6 @@ using GarteVex.DataContext.Context;
 
 namespace GarteVex.DataContext.Migrations
 {
-    [DbContext(typeof(EFContext))]
-    [Migration("20240422143123_Base_inicial_12")]
     public partial class Base_inicial_12 : Migration
     {
     }

@@ -8,8 +8,6 @@ using GarteVex.DataContext.Context;
 
 namespace GarteVex.DataContext.Migrations
 {
-    [DbContext(typeof(EFContext))]
-    [Migration("20240423030454_Base_inicial_14")]
     public partial class Base_inicial_14 : Migration
     {
     }

@@ -1,7 +1,6 @@
 #region<Usings>
 using GarteVex.Application.DTOs.Interfaces;
 using GarteVex.Domain.Models.Financeiro;
-using GarteVex.Domain.Models.SisCore;
 using System.ComponentModel.DataAnnotations.Schema;
 
 #endregion

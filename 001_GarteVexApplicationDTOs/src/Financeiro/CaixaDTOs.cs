@@ -1,5 +1,4 @@
 using GarteVex.Application.DTOs.Interfaces;
-using GarteVex.Domain.Models.SisCore;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -1,6 +1,5 @@
 #region<Usings>
 using GarteVex.Application.DTOs.Interfaces;
-using GarteVex.Domain.Models.SisCore;
 using GarteVex.Domain.Models.Enums;
 using GarteVex.Domain.Models.Financeiro;
 using System.ComponentModel.DataAnnotations;

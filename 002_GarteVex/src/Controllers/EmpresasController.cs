@@ -345,7 +345,7 @@ namespace GarteVex.Controllers
                     PhoneNumberConfirmed = false,
                 };
                 var cadastrada = await _context.Pessoas.FirstOrDefaultAsync(
-                    e => e.CPFCNPJ == user.CNPJCPF && e.FisJur == TipoPessoa.Juridica
+                    e => e.CPFCNPJ == user.CNPJCPF && e.FisJur == TipoPessoa.pJuridica
                 );
                 if (cadastrada != null)
                 {
@@ -365,15 +365,15 @@ namespace GarteVex.Controllers
                 {
                     var pessoa = new Pessoa
                     {
-                        Numero = _context.Pessoas.Max(b => b.Numero + 1) ?? 1,
+                        Numero = _context.Pessoas.Max(b => (int?)b.Numero + 1) ?? 1,
                         Nome = empresa.Nome,
-                        FisJur = TipoPessoa.Juridica,
+                        FisJur = TipoPessoa.pJuridica,
                         CPFCNPJ = empresa.CNPJ
                     };
                     var empresasup = new Empresa
                     {
                         Pessoa = pessoa,
-                        Numero = _context.Empresas.Max(b => b.Numero + 1) ?? 1,
+                        Numero = _context.Empresas.Max(b => (int?)b.Numero + 1) ?? 1,
                         ConnectionString = $"Host=localhost;Port=5432;Username=postgres;Password=CHANGE_ME;Database={empresa.CNPJ};Include Error Detail=true"
                     };
                     _context.Pessoas.Add(pessoa);
@@ -404,15 +404,15 @@ namespace GarteVex.Controllers
                 {
                     var pessoa = new Pessoa
                     {
-                        Numero = _context.Pessoas.Max(b => b.Numero + 1) ?? 1,
+                        Numero = _context.Pessoas.Max(b => (int?)b.Numero + 1) ?? 1,
                         Nome = empresa.Nome,
-                        FisJur = TipoPessoa.Juridica,
+                        FisJur = TipoPessoa.pJuridica,
                         CPFCNPJ = empresa.CNPJ
                     };
                     var empresasup = new Empresa
                     {
                         Pessoa = pessoa,
-                        Numero = _context.Empresas.Max(b => b.Numero + 1) ?? 1,
+                        Numero = _context.Empresas.Max(b => (int?)b.Numero + 1) ?? 1,
                         ConnectionString = $"Host=localhost;Port=5432;Username=postgres;Password=CHANGE_ME;Database={empresa.CNPJ};Include Error Detail=true"
                     };
                     _context.Pessoas.Add(pessoa);
@@ -454,15 +454,15 @@ namespace GarteVex.Controllers
 
                 var pessoa = new Pessoa
                 {
-                    Numero = _context.Pessoas.Max(b => b.Numero + 1) ?? 1,
+                    Numero = _context.Pessoas.Max(b => (int?)b.Numero + 1) ?? 1,
                     Nome = filial.Nome,
-                    FisJur = TipoPessoa.Juridica,
+                    FisJur = TipoPessoa.pJuridica,
                     CPFCNPJ = filial.CNPJ
                 };
                 var empresa = new Empresa
                 {
                     Pessoa = pessoa,
-                    Numero = _context.Empresas.Max(b => b.Numero + 1) ?? 1,
+                    Numero = _context.Empresas.Max(b => (int?)b.Numero + 1) ?? 1,
                     Filial = true,
                     Matriz = filial.IdEmpresa,
                     ConnectionString = $"Host=localhost;Port=5432;Username=postgres;Password=CHANGE_ME;Database={filial.CNPJ};Include Error Detail=true"
@@ -548,7 +548,7 @@ namespace GarteVex.Controllers
                 var imagem = new PessoaArquivo
                 {
                     Id = Guid.NewGuid(),
-                    Numero = _context.PessoaArquivos.Max(b => b.Numero + 1) ?? 1,
+                    Numero = _context.PessoaArquivos.Max(b => (int?)b.Numero + 1) ?? 1,
                     Documento = stream.ToArray(),
                     PessoaId = cliente.Id
                 };

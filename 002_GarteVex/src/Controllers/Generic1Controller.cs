@@ -1,3 +1,4 @@
+using GarteVex.Application.DTOs.Interfaces;
 using AutoMapper;
 using CsvHelper;
 using CsvHelper.Configuration;

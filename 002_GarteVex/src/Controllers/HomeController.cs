@@ -11,7 +11,6 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Text;
 using GarteVex.Domain.Models;
 using GarteVex.Application.ModelView;
-using GarteVex.Services;
 using GarteVex.SisUtil.Email;
 using SendGrid.Helpers.Mail;
 using SendGrid;
@@ -55,7 +54,7 @@ public class HomeController : ControllerBase
                 return BadRequest("Usuário bloqueado. Confirme sua Conta.");
             }
 
-            var token = await TokenService.GenerateTokenAsync(user);
+            var token = await GerarJwt(user.Email!);
             return new
             {
                 User = new { user.UserName, user.Email },

@@ -11,6 +11,7 @@ namespace GarteVex.Domain.Models.Enums
         Normal,
         Cancelada,
         Fechada,
-        Pendente
+        Pendente,
+        Aberta
     }
 }

@@ -9,6 +9,8 @@ namespace GarteVex.Domain.Models.Enums
     {
         eEntrada = 0,
 
-        eSaida = 1
+        eSaida = 1,
+
+        Automatica = 2
     }
 }

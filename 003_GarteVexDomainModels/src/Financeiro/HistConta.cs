@@ -8,7 +8,7 @@ namespace GarteVex.Domain.Models.Financeiro
     /// <summary>
     /// Account history row, keyed by an int rather than the Guid used by most entities.
     /// </summary>
-    public class HistConta : Entity
+    public class HistConta
     {
         public int HistContaId { get; set; }
         public virtual Empresa? Filial { get; set; }

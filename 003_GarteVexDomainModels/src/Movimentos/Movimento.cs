@@ -7,7 +7,7 @@ namespace GarteVex.Domain.Models.Movimentos
     /// <summary>
     /// Sale or cash movement; Numero is a plain int with no uniqueness enforced here.
     /// </summary>
-    public class Movimento : Entity
+    public class Movimento
     {
         public Empresa Filial { get; set; }
         public int Numero { get; set; }

@@ -3,6 +3,7 @@ using AutoMapper.QueryableExtensions;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
+using GarteVex.Api.Controllers.g;
 
 namespace GarteVex.Api.Controllers;
 

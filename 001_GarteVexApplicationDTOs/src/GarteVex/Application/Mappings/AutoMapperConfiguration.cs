@@ -1,7 +1,6 @@
 using AutoMapper;
 using GarteVex.Application.DTOs;
 using GarteVex.Application.DTOs.Bairro;
-using GarteVex.Application.DTOs.DocsElet;
 using GarteVex.Application.DTOs.Empresa;
 using GarteVex.Application.DTOs.Financeiro;
 using GarteVex.Application.DTOs.PessoaDTO;

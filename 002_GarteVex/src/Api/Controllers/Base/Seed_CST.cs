@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
 using GarteVex.Domain.Models.Fiscal;
-using GarteVex.Identity.Models;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -4,13 +4,10 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.Controllers;
 using GarteVex.DataContext.Context;
-using GarteVex.Application.Configuracao;
 using GarteVex.Application.DTOs.Bairro;
 using GarteVex.Domain.Models.Geral;
-using GarteVex.Domain.Models.Vendas;
 using CsvHelper;
 using System.Security.Cryptography;
-using GarteVex.Domain.Models.Mix;
 using System.Linq.Expressions;
 
 namespace GarteVex.Api.Controllers.Cadastros

@@ -3,10 +3,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.Controllers;
 using GarteVex.DataContext.Context;
-using GarteVex.Application.Configuracao;
-using GarteVex.Application.DTOs.Banco;
 using GarteVex.Domain.Models.Geral;
-using GarteVex.Domain.Models.Vendas;
 using System.Linq.Expressions;
 
 namespace GarteVex.Api.Controllers.Cadastros

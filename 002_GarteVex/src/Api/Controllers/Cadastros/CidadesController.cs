@@ -2,9 +2,7 @@ using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.DataContext.Context;
-using GarteVex.Application.Configuracao;
 using GarteVex.Domain.Models.Geral;
-using GarteVex.Domain.Models.Vendas;
 using System.Linq.Expressions;
 using GarteVex.Controllers;
 

@@ -59,7 +59,7 @@ namespace GarteVex.Api.Controllers.Cadastros
             var cliente = _mapper.Map<Pessoa>(clienteDTO);
             cliente.Id = Guid.NewGuid();
             cliente.Cliente = true;
-            cliente.FisJur = Domain.Models.Enums.TipoPessoa.Fisica;
+            cliente.FisJur = Domain.Models.Enums.TipoPessoa.pFisica;
             cliente.Fantasia = clienteDTO.Nome;
             _context.Pessoas.Add(cliente);
             await _context.SaveChangesAsync();
@@ -80,7 +80,7 @@ namespace GarteVex.Api.Controllers.Cadastros
             var cliente = _mapper.Map<Pessoa>(clienteDTO);
             cliente.Id = Guid.NewGuid();
             cliente.Cliente = true;
-            cliente.FisJur = Domain.Models.Enums.TipoPessoa.Fisica;
+            cliente.FisJur = Domain.Models.Enums.TipoPessoa.pFisica;
             _context.Pessoas.Add(cliente);
             await _context.SaveChangesAsync();
             var novoCliente = _mapper.Map<ClienteDTOe>(cliente);

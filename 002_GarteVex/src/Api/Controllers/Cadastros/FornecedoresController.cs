@@ -358,7 +358,7 @@ public class FornecedoresController : ControllerBase
             var imagem = new PessoaArquivo()
             {
                 Id = Guid.NewGuid(),
-                Numero = _context.PessoaArquivos.Max(_ => _.Numero + 1) ?? 1,
+                Numero = _context.PessoaArquivos.Max(_ => (int?)_.Numero + 1) ?? 1,
                 Documento = stream.ToArray(),
                 PessoaId = id,
             };

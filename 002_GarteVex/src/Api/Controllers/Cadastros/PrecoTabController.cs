@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using GarteVex.Application.DTOs;
 using GarteVex.Controllers;
 using GarteVex.DataContext.Context;
-using GarteVex.Domain.Dtos.Identity;
 using GarteVex.Domain.Models.Produtos;
 
 namespace GarteVex.Api.Controllers.Cadastros;

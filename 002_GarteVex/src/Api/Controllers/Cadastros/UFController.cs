@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Mvc;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Geral;
 using GarteVex.Controllers;
-using GarteVex.Domain.Dtos.Identity;
 
 namespace GarteVex.Api.Controllers.Cadastros;
 

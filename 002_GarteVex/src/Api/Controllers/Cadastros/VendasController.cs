@@ -9,11 +9,8 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.Api.Controllers.Core;
 using GarteVex.Application.DTOs;
-using GarteVex.Application.DTOs.Cadastros;
 using GarteVex.Application.DTOs.Financeiro;
 using GarteVex.Application.DTOs.Venda;
-using GarteVex.Application.Interface.Cadastros;
-using GarteVex.Application.Interface.Produtos;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Cadastros;
 using GarteVex.Domain.Models.Enums;
@@ -116,7 +113,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                 return BadRequest("Endereco do cliente não cadastrado!");
             }
 
-            endereco = cliente.Endereco.FirstOrDefault(e => e.TipoEndereco == TipoEndereco.Comercial);
+            endereco = cliente.Endereco.FirstOrDefault(e => e.TipoEndereco == TipoEndereco.ePrincipal);
 
             if (endereco is null)
             {
@@ -132,12 +129,12 @@ namespace GarteVex.Api.Controllers.Cadastros
             novaVenda.NumPreVda = _context.Vendas.Max(v => (int?)v.NumPreVda + 1) ?? 1;
             novaVenda.NumVda = 0;
             novaVenda.TotalProdutos = 0;
-            novaVenda.TipoMovimento = TipoMovimento.Saida;
+            novaVenda.TipoMovimento = TipoMovimento.eVenda;
 
             //vamos cadastrar o cfop na venda
-            if (novaVenda.TipoMovimento == TipoMovimento.Saida)
+            if (novaVenda.TipoMovimento == TipoMovimento.eVenda)
             {
-                var movimento = await _context.Movimentos.Include(c => c.CFOPDentro).Include(c => c.CFOPFora).FirstOrDefaultAsync(m => m.TipoMovimento == TipoMovimento.Saida);
+                var movimento = await _context.Movimentos.Include(c => c.CFOPDentro).Include(c => c.CFOPFora).FirstOrDefaultAsync(m => m.TipoMovimento == TipoMovimento.eVenda);
                 if (movimento is null)
                 {
                     return BadRequest("Não há configuração de Movimento cadastrada para venda");
@@ -244,7 +241,7 @@ namespace GarteVex.Api.Controllers.Cadastros
 
                 movestoque.ProdutoId = vdaitem.ProdutoId;
                 movestoque.Quantidade = vdaitem.Quantidade;
-                movestoque.TipoMov = TipoMovimento.Saida;
+                movestoque.TipoMov = TipoMovimento.eVenda;
                 movestoque.TipoOperacao = TipoOperacao.Automatica;
 
                 var newMovEstoque = await _coreEstoque.MovEstoque(movestoque);

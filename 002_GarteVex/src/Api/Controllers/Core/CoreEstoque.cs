@@ -1,13 +1,9 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using GarteVex.Application.Configuracao;
 using GarteVex.Application.DTOs;
-using GarteVex.Application.Mapper.Configuracao;
-using GarteVex.Application.ServicesConfiguration;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Produtos;
-using GarteVex.Identity.Models;
 
 namespace GarteVex.Api.Controllers.Core
 {
@@ -80,12 +76,12 @@ namespace GarteVex.Api.Controllers.Core
                             {
                                 // Only Entrada and Saida change the balance; any other operation
                                 // type leaves it as is but still records a movement below.
-                                if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.Entrada)
+                                if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.eEntrada)
                                 {
                                     // Adiciona quantidade ao saldo
                                     produto.SaldoAtual += movestoque.Quantidade;
                                 }
-                                else if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.Saida)
+                                else if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.eSaida)
                                 {
                                     // Subtrai quantidade do saldo
                                     produto.SaldoAtual -= movestoque.Quantidade;

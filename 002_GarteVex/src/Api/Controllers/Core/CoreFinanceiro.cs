@@ -1,13 +1,9 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using GarteVex.Application.Configuracao;
 using GarteVex.Application.DTOs.Financeiro;
-using GarteVex.Application.Mapper.Configuracao;
-using GarteVex.Application.ServicesConfiguration;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Transacao;
-using GarteVex.Identity.Models;
 
 namespace GarteVex.Api.Controllers.Core
 {

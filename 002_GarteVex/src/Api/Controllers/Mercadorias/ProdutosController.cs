@@ -174,7 +174,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 				var imagem = new ProdutoArquivo
 				{
 					Id = Guid.NewGuid(),
-					Numero = (_context.ProdutoArquivos.Max(b => b.Numero)) + 1 ?? 1,
+					Numero = (_context.ProdutoArquivos.Max(b => (int?)b.Numero)) + 1 ?? 1,
 					Documento = stream.ToArray(),
 					ProdutoId = id
 				};

@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using GarteVex.Application.IG;
 using GarteVex.DataContext;
 using GarteVex.Domain.Models;
 using System.Linq.Expressions;

@@ -27,7 +27,7 @@ namespace GarteVex.DataContext.Mapping
             builder.Property(c => c.Decimais)
                 .HasColumnType("decimal(5,3)")
                 .HasPrecision(5, 2)
-                .HasDefaultValue(0)
+                .HasDefaultValue(0m)
                 .HasComment("Decimais de fracionamento da Unidade de Medida Principal");
 
             builder.Property(c => c.ControlaVolume)

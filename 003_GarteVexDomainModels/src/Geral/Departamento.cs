@@ -1,0 +1,17 @@
+using System;
+
+namespace GarteVex.Domain.Models.Geral
+{
+    /// <summary>
+    /// Product department, the top level above Grupo.
+    /// </summary>
+    public class Departamento : IEntity
+    {
+        public Guid Id { get; set; }
+        public int Numero { get; set; }
+        public string? Nome { get; set; }
+        public bool Ativo { get; set; } = true;
+        public bool? Excluido { get; set; }
+        public bool Sincronizado { get; set; }
+    }
+}
