@@ -115,7 +115,7 @@ public class HomeController : ControllerBase
             {
                 Host = HttpContext.Request.Host.Host,
                 Port = HttpContext.Request.Host.Port ?? -1,
-                Path = "/v1/account/confirmar-conta",
+                Path = "/api/Home/confirmar-conta",
                 Scheme = HttpContext.Request.Scheme
             };
 
@@ -166,6 +166,7 @@ public class HomeController : ControllerBase
         {
             claims.Add(new Claim("role", role));
         }
+        foreach (var permissao in (await _signInManager.CreateUserPrincipalAsync(user)).FindAll("permission")) claims.Add(permissao);
 
         var identityClaims = new ClaimsIdentity();
         identityClaims.AddClaims(claims);
@@ -231,16 +232,16 @@ public class HomeController : ControllerBase
 
     [HttpGet]
     [Route("admin-gerente-usuario")]
-    [Authorize(Roles = "Admin,Gerente,Usuario")]
+    [Authorize(Roles = "admin,gerente,usuario")]
     public string Employee() => "Funcionário/Gerente";
 
     [HttpGet]
     [Route("gerente")]
-    [Authorize(Roles = "Admin,Gerente")]
+    [Authorize(Roles = "admin,gerente")]
     public string Manager() => "Gerente";
 
     [HttpGet]
     [Route("admin")]
-    [Authorize(Roles = "Admin")]
+    [Authorize(Roles = "admin")]
     public string Admin() => "Admin";
 }
