@@ -166,7 +166,10 @@ public class HomeController : ControllerBase
         {
             claims.Add(new Claim("role", role));
         }
-        foreach (var permissao in (await _signInManager.CreateUserPrincipalAsync(user)).FindAll("permission")) claims.Add(permissao);
+        foreach (var permissao in (await _signInManager.CreateUserPrincipalAsync(user)).FindAll("permission"))
+        {
+            claims.Add(permissao);
+        }
 
         var identityClaims = new ClaimsIdentity();
         identityClaims.AddClaims(claims);
