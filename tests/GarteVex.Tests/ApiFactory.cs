@@ -1,5 +1,11 @@
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
+using GarteVex.Domain.Models;
 
 namespace GarteVex.Tests;
 
@@ -29,6 +35,26 @@ public class ApiFactory : WebApplicationFactory<Program>
     }
 
     public static string EmailDir { get; } = Path.Combine(Path.GetTempPath(), Banco + "-emails");
+
+    /// <summary>
+    /// A client signed in, through the login action, as a new confirmed user holding the role.
+    /// </summary>
+    public async Task<(HttpClient client, User user)> Entrar(string? role = "admin")
+    {
+        var email = $"u{Guid.NewGuid():N}@loja.test";
+        var user = new User { UserName = email, Email = email, Nome = "Teste", EmailConfirmed = true };
+        using (var scope = Services.CreateScope())
+        {
+            var users = scope.ServiceProvider.GetRequiredService<UserManager<User>>();
+            await users.CreateAsync(user, "Senha#123");
+            if (role != null) await users.AddToRoleAsync(user, role);
+        }
+        var client = CreateClient();
+        var resposta = await client.PostAsJsonAsync("/api/Home/login", new { email, password = "Senha#123" });
+        var token = JsonDocument.Parse(await resposta.Content.ReadAsStringAsync()).RootElement.GetProperty("token").GetProperty("accessToken").GetString();
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        return (client, user);
+    }
 }
 
 [CollectionDefinition("api")]
