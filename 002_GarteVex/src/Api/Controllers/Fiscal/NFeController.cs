@@ -53,6 +53,7 @@ public class NFeController : ControllerBase
         nfe.Config.DANFe.MostraStatus = false;
         nfe.Config.DANFe.PathPDF = path;
         nfe.Config.DANFe.NomeDocumento = nomeArquivo;
+        nfe.ImprimirPDF();
 
         var pdf = new FileStream(Path.Combine(path, nomeArquivo), FileMode.Open);
 
@@ -72,6 +73,7 @@ public class NFeController : ControllerBase
         nfe.Config.DANFe.MostraStatus = false;
         nfe.Config.DANFe.PathPDF = path;
         nfe.Config.DANFe.NomeDocumento = nomeArquivo;
+        nfe.ImprimirPDF();
 
         var pdf = new FileStream(Path.Combine(path, nomeArquivo), FileMode.Open);
 
@@ -241,6 +243,7 @@ public class NFeController : ControllerBase
             MostraStatus = ConfNfeModel.MostraStatus,
             PathPDF = ConfNfeModel.PathPDF,
             NomeDocumento = ConfNfeModel.NomeDocumento,
+            EmpresaId = ConfNfeModel.EmpresaId,
             AtualizarXMLCancelado = ConfNfeModel.AtualizarXMLCancelado,
             ExibirErroSchema = ConfNfeModel.ExibirErroSchema,
             FormatoAlerta = "TAG:%TAGNIVEL% ID:%ID%/%TAG%(%DESCRICAO%) - %MSG%.",
@@ -269,6 +272,7 @@ public class NFeController : ControllerBase
             MostraStatus = ConfNfeModel.MostraStatus,
             PathPDF = ConfNfeModel.PathPDF,
             NomeDocumento = ConfNfeModel.NomeDocumento,
+            EmpresaId = ConfNfeModel.EmpresaId,
             AtualizarXMLCancelado = ConfNfeModel.AtualizarXMLCancelado,
             ExibirErroSchema = ConfNfeModel.ExibirErroSchema,
             FormatoAlerta = "TAG:%TAGNIVEL% ID:%ID%/%TAG%(%DESCRICAO%) - %MSG%.",

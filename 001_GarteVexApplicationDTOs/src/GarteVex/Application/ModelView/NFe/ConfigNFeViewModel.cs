@@ -12,5 +12,6 @@ namespace GarteVex.Application.ModelView.NFe
         public string? NomeDocumento { get; set; }
         public bool AtualizarXMLCancelado { get; set; }
         public bool ExibirErroSchema { get; set; }
+        public Guid EmpresaId { get; set; }
     }
 }
