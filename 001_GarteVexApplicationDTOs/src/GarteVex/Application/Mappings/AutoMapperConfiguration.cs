@@ -172,7 +172,8 @@ namespace GarteVex.Application.Mappings
 
             // caixamov
             CreateMap<CaixaMov, CaixaMovDTOs>();
-            CreateMap<CaixaMovDTOe, Caixa>();
+            CreateMap<CaixaMovDTOe, CaixaMov>();
+            CreateMap<CaixaMovDTOs, CaixaMov>();
 
             // movimento
             CreateMap<MovimentoDTOe, Movimento>();

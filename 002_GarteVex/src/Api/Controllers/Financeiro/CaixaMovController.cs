@@ -117,7 +117,7 @@ public class CaixaMovController : ControllerBase
         {
             _context.CaixaMov.Update(movExistente);
             await _context.SaveChangesAsync();
-            var contasAtualizado = _mapper.Map<ContasDTOs>(movExistente);
+            var contasAtualizado = _mapper.Map<CaixaMovDTOs>(movExistente);
             return Ok(contasAtualizado);
 
         }

@@ -67,6 +67,7 @@ public class CondicoesController : ControllerBase
 
         _context.Condicoes.Add(cond);
         await _context.SaveChangesAsync();
+        await _context.Entry(cond).Reference(c => c.Forma).LoadAsync();
 
         var condsdto = _mapper.Map<CondicoesDTOs>(cond);
 
