@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Query;
 using GarteVex.Application.DTOs;
+using GarteVex.Application.Mappings;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
 using System.Globalization;
@@ -49,7 +50,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
         var viewType = typeof(TEntity).AssemblyQualifiedName;
         var viewTypeNew = viewType?.Replace(viewClassName, viewTypeName);
 
-        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application");
+        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
         var records = await _dbSet.IncludeAllRelated()
         .AsNoTracking()
@@ -71,7 +72,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
         var viewType = typeof(TEntity).AssemblyQualifiedName;
         var viewTypeNew = viewType.Replace(viewClassName, viewTypeName);
 
-        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application");
+        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
         List<TEntity> records;
         if (id == null)
@@ -237,6 +238,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
 
             using var reader = new StreamReader(memoryStream);
             using var csv = new CsvReader(reader, csvConfig);
+            csv.Context.TypeConverterCache.AddConverter<DateTime>(new CustomDateTimeConverter());
 
             // Ler registros como DTOs e mapear para a entidade
             var dtos = csv.GetRecords(dtoType).ToList();

@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.JsonPatch;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
+using GarteVex.Application.Mappings;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
 
@@ -149,6 +150,7 @@ public class Generic2Controller<TEntity> : ControllerBase where TEntity : class,
 
         using var reader = new StreamReader(memory);
         using var csv = new CsvReader(reader, config); // abrir sempre o stream a partir 0
+        csv.Context.TypeConverterCache.AddConverter<DateTime>(new CustomDateTimeConverter());
         var records = csv.GetRecords(dtoType).ToList();
 
         using var transaction = await _context.Database.BeginTransactionAsync();

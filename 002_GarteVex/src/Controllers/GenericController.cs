@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.OData.Query;
 using Microsoft.EntityFrameworkCore;
+using GarteVex.Application.Mappings;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
 using System.Globalization;
@@ -191,6 +192,7 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
 
                 using (var csv = new CsvReader(reader, csvConfiguration, false))
                 {
+                    csv.Context.TypeConverterCache.AddConverter<DateTime>(new CustomDateTimeConverter());
                     var dtoRecords = csv.GetRecords(dtoType).ToList();
 
                     using var transaction = await _context.Database.BeginTransactionAsync();

@@ -153,6 +153,7 @@ namespace GarteVex.Application.Mappings
             // bairro
             CreateMap<BairroDTOe, Bairro>();
             CreateMap<Bairro, BairroDTOe>();
+            CreateMap<Bairro, BairroDTOs>();
 
             //condicao
             CreateMap<Condicao, CondicoesDTOs>()
