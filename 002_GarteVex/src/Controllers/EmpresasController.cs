@@ -116,8 +116,8 @@ namespace GarteVex.Controllers
                 RazaoSocial = e.Pessoa.Nome,
                 Fantasia = e.Pessoa.Fantasia,
                 CPFCNPJ = e.Pessoa.CPFCNPJ,
-                IM = e.IE,
-                IE = e.IM,
+                IM = e.IM,
+                IE = e.IE,
                 PerfilSped = e.PerfilSped,
                 CRT = e.CRT,
                 AliqPIS = e.AliqPIS,
@@ -199,8 +199,8 @@ namespace GarteVex.Controllers
                 RazaoSocial = e.Pessoa.Nome,
                 Fantasia = e.Pessoa.Fantasia,
                 CPFCNPJ = e.Pessoa.CPFCNPJ,
-                IM = e.IE,
-                IE = e.IM,
+                IM = e.IM,
+                IE = e.IE,
                 PerfilSped = e.PerfilSped,
                 CRT = e.CRT,
                 AliqPIS = e.AliqPIS,
@@ -271,7 +271,7 @@ namespace GarteVex.Controllers
                 return BadRequest();
             }
 
-            _context.Entry(filial).State = EntityState.Modified;
+            _context.Entry(_mapper.Map(filial, await _context.Empresas.FindAsync(id))).State = EntityState.Modified;
 
             try
             {

@@ -83,6 +83,7 @@ namespace GarteVex.Application.Mappings
             CreateMap<ClienteDTOe, Pessoa>();
             CreateMap<ContatoDTO, Contato>();
             CreateMap<EnderecoClienteDTOe, Endereco>();
+            CreateMap<EnderecoFornecedorDTOe, Endereco>();
             
             // cliprop
             CreateMap<Pessoa, CliPropDTO>();

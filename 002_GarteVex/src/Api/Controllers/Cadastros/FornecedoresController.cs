@@ -380,7 +380,7 @@ public class FornecedoresController : ControllerBase
             return NotFound();
         }
 
-        var arquivo = await _context.PessoaArquivos.Include(p=>p.Pessoa).Where(arquivo => arquivo.PessoaId == id).ToListAsync();
+        var arquivo = await _context.PessoaArquivos.Where(arquivo => arquivo.PessoaId == id).ToListAsync();
         if (arquivo == null || arquivo.Count == 0)
         {
             return NotFound();
