@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 using GarteVex.Domain.Models.Cadastros;
 using GarteVex.Domain.Models.Enums;
 using GarteVex.Domain.Models.Financeiro;
@@ -25,8 +26,11 @@ namespace GarteVex.Domain.Models.Transacao
         public virtual Condicao? Condicao { get; set; }
         public decimal Valor { get; set; }
         public int Parcela { get; set; }
+        [Column(TypeName = "timestamp")]
         public DateTime Data { get; set; }
+        [Column(TypeName = "timestamp")]
         public DateTime Hora { get; set; }
+        [Column(TypeName = "timestamp")]
         public DateTime Vencimento { get; set; }
         public string Documento { get; set; }
         public EstadoTransacao Status { get; set; }

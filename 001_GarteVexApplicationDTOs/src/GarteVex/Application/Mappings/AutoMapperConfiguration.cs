@@ -118,13 +118,13 @@ namespace GarteVex.Application.Mappings
 
             // venda
             CreateMap<VendaDTOe, Venda>();
-            // Emissao and Entrega are read through LocalDateTime, so the text shows the server's
+            // Emissao is read through LocalDateTime, so the text shows the server's
             // time zone, not the stored offset. The same sale can display different hours on hosts
             // in different zones. The ':' in the pattern is the culture's time separator, so the
-            // output can also vary with the current culture.
+            // output can also vary with the current culture. Entrega is copied as stored.
             CreateMap<Venda, VendaDTO>()
             .ForMember(dest => dest.Emissao, opt => opt.MapFrom(src => src.Emissao.LocalDateTime.ToString("dd-MM-yyyy HH:mm:ss")))
-            .ForMember(dest => dest.Entrega, opt => opt.MapFrom(src => src.Entrega.LocalDateTime.ToString("dd-MM-yyyy HH:mm:ss")));
+            .ForMember(dest => dest.Entrega, opt => opt.MapFrom(src => src.Entrega));
 
             // venda item
             CreateMap<VendaItemDTOe, VendaItem>();

@@ -312,9 +312,9 @@ namespace GarteVex.Api.Controllers.Cadastros
 
             var vendasPaginadas = await vendas.Select(c => new VendaDTO { Id = c.Id }).ToListAsync();
 
-            var mapVendas = _mapper.Map<VendaDTO>(vendasPaginadas);
+            var mapVendas = _mapper.Map<List<VendaDTO>>(vendasPaginadas);
 
-            return mapVendas.InList();
+            return mapVendas;
         }
 
         //Api para finalizar a venda atual ou venda em pre venda a qual que está/estava no caixa/monitor
@@ -350,6 +350,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                     CaixaMov caixamov = new()
                     {
                         VendaId = venda.Id,
+                        EmpresaId = venda.EmpresaId,
                         CaixaId = item.CaixaId,
                         CondicaoId = item.CondicaoId,
                         HistoricoId = item.HistoricoId,
@@ -370,7 +371,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                 //somatório dos itens da venda
                 var totaisItens = await _context.ItensVenda.Where(p => p.VendaId == venda.Id).GroupBy(p => p.VendaId).Select(g => new { VendaId = g.Key, Quantidade = g.Sum(i => i.Quantidade), TotalBruto = g.Sum(i => i.TotalBruto), TotalLiquido = g.Sum(i => i.TotalLiquido), PrecoCusto = g.Sum(i => i.PrecoCusto), Desconto = g.Sum(i => i.Desconto), Acrescimo = g.Sum(i => i.Acrescimo), Comissao = g.Sum(i => i.Comissao) }).ToListAsync();
 
-                if (venda.TotalFinal != totaisItens[0].TotalBruto)
+                if (venda.TotalFinal != totaisItens[0].TotalLiquido)
                 {
                     return NotFound("O Total da venda difere do somatório dos itens.");
                 }
