@@ -27,6 +27,7 @@ namespace GarteVex.Domain.Models.Transacao
         public decimal Valor { get; set; }
         public int Parcela { get; set; }
         public DateTimeOffset Data { get; set; }
+        [Column(TypeName = "timestamp")]
         public DateTime Hora { get; set; }
         [Column(TypeName = "timestamp")]
         public DateTime Vencimento { get; set; }
