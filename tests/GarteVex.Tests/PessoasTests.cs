@@ -36,12 +36,13 @@ public class PessoasTests
     {
         var cliente = await Nova("Clientes", new { nome = "Maria Silva", cpfcnpj = "52998224725", dataNasc = "10/05/1990" });
         var simples = await Nova("Clientes/ClienteSimples", new { nome = "Jose Souza" });
-        var fornecedor = await Nova("Fornecedores", new { nome = "Distribuidora Norte", fornecedor = true });
+        var fornecedor = await Nova("Fornecedores", new { nome = "Distribuidora Norte" });
 
         var pessoas = await NoBanco(c => c.Pessoas.Where(p => p.Id == cliente || p.Id == simples || p.Id == fornecedor).ToDictionaryAsync(p => p.Id));
         Assert.Equal((true, new DateTime(1990, 5, 10), "52998224725"), (pessoas[cliente].Cliente == true, pessoas[cliente].DataNasc, pessoas[cliente].CPFCNPJ));
         Assert.Equal((true, "Jose Souza"), (pessoas[simples].Cliente == true, pessoas[simples].Fantasia));
         Assert.True(pessoas[fornecedor].Fornecedor);
+        Assert.Contains(fornecedor.ToString(), await _client.GetStringAsync($"/api/Fornecedores?id={fornecedor}"));
     }
 
     [Theory, InlineData("Clientes", "clientes"), InlineData("Fornecedores", "data")]

@@ -112,6 +112,14 @@ public class ProdutosEstoqueTests
     }
 
     [Fact]
+    public async Task MovEstoque_AFirstExitStartsTheBalanceBelowZero()
+    {
+        var (produto, local) = (await Produto(_client, "Acucar"), await Local(_factory, _client));
+        Assert.Equal(HttpStatusCode.Created, (await Mover(_client, produto, local, 5, 1)).StatusCode);
+        Assert.Contains("\"saldoAtual\":-5.0", await Saldo(produto));
+    }
+
+    [Fact]
     public async Task MovEstoque_UnknownProductOrPlace_FailsAndWritesNothing()
     {
         var (produto, local, novo) = (await Produto(_client), await Local(_factory, _client), await Produto(_client));

@@ -117,6 +117,8 @@ public class VendasTests
         var salva = await Json(await client.GetAsync($"/api/Vendas?id={id}"));
         Assert.Equal((19.80m, 0.40m, 19.00m), (salva.GetProperty("totalProdutos").GetDecimal(), salva.GetProperty("desconto").GetDecimal(), salva.GetProperty("totalFinal").GetDecimal()));
         Assert.Equal(1, await NoBanco(c => c.MovEstoque.CountAsync(m => m.ProdutoId == produto && m.TipoMov == TipoMovimento.eVenda && m.Quantidade == 2 && m.LocalEstoque!.Padrao == true)));
+        Assert.Equal(8, await NoBanco(c => c.Estoque.Where(e => e.ProdutoId == produto).Select(e => e.SaldoAtual).SingleAsync()));
+        Assert.Contains("A quantidade informada: 9 é maior do que o estoque: 8", await Texto(Inserir(client, id, produto, 9)));
     }
 
     [Fact]

@@ -9,8 +9,6 @@ namespace GarteVex.Domain.Models.Enums
     {
         eEntrada = 0,
 
-        eSaida = 1,
-
-        Automatica = 2
+        eSaida = 1
     }
 }

@@ -65,7 +65,7 @@ public class FornecedoresController : ControllerBase
 
         var cliente = _mapper.Map<Pessoa>(clienteDTO);
         cliente.Id = Guid.NewGuid();
-        cliente.Cliente = true;
+        cliente.Fornecedor = true;
  
         _context.Pessoas.Add(cliente);
         await _context.SaveChangesAsync();

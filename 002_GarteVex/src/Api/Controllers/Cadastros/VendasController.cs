@@ -242,7 +242,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                 movestoque.ProdutoId = vdaitem.ProdutoId;
                 movestoque.Quantidade = vdaitem.Quantidade;
                 movestoque.TipoMov = TipoMovimento.eVenda;
-                movestoque.TipoOperacao = TipoOperacao.Automatica;
+                movestoque.TipoOperacao = TipoOperacao.eSaida;
 
                 var newMovEstoque = await _coreEstoque.MovEstoque(movestoque);
 

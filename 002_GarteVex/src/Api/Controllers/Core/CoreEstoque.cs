@@ -54,14 +54,13 @@ namespace GarteVex.Api.Controllers.Core
                                 ProdutoId = movestoque.ProdutoId,
                                 LocalEstoqueId = movestoque.LocalEstoqueId,
                                 SaldoInicial = 0.00m, 
-                                SaldoAtual = movestoque.Quantidade
+                                SaldoAtual = movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.eSaida ? -movestoque.Quantidade : movestoque.Quantidade
 
                             };
 
                             _context.Estoque.Add(novoEstoque);
-                            // A new row starts with the movement quantity as its balance whatever
-                            // the operation type, so a first Saida of 5 gives a balance of 5, not
-                            // -5.
+                            // A new row starts with the movement quantity as its balance, negative
+                            // for a Saida: a first Saida of 5 gives a balance of -5.
                             await _context.SaveChangesAsync();
 
                         }
