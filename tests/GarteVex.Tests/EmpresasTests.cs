@@ -149,7 +149,7 @@ public class EmpresasTests
     [Fact]
     public async Task Delete_RemovesTheCompany_UnknownGets404()
     {
-        var (id, _) = await NovaEmpresa();
+        var id = await ProdutosEstoqueTests.Empresa(_factory);
         Assert.Equal(HttpStatusCode.NoContent, (await _client.DeleteAsync($"/api/Empresas/{id}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await _client.DeleteAsync($"/api/Empresas/{id}")).StatusCode);
     }

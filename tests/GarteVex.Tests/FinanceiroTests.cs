@@ -88,6 +88,16 @@ public class FinanceiroTests
     }
 
     [Fact]
+    public async Task Contas_DeleteOfAnAccountThatAHistoricoUses_FailsAndRemovesNothing()
+    {
+        var historico = await Historico(trocoInicial: false);
+        var conta = (string)(await Get($"/api/Historicos?historicoid={historico}"))[0]!["contaEntId"]!;
+        await Enviar(HttpMethod.Delete, $"/api/Contas/{conta}", null, HttpStatusCode.InternalServerError);
+        Assert.Single((await Get($"/api/Contas?contaid={conta}")).AsArray());
+        Assert.Single((await Get($"/api/Historicos?historicoid={historico}")).AsArray());
+    }
+
+    [Fact]
     public async Task Contas_PutEmptyIdIs400_UnknownIs404()
     {
         var corpo = new { nome = "x", empresaId = await Empresa() };

@@ -4,7 +4,9 @@ using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using GarteVex.DataContext.Context;
+using GarteVex.Domain.Models.Fiscal;
 using GarteVex.Domain.Models.Geral;
+using GarteVex.Domain.Models.Produtos;
 
 namespace GarteVex.Tests;
 
@@ -39,6 +41,18 @@ public class RegistrosTests
         await Salvar(new Banco { Nome = p + "B" });
         var linhas = await Json(await _client.GetAsync($"/api/Bancos?$filter=startswith(Nome,'{p}')&$orderby=Nome desc&$top=1"));
         Assert.Equal(p + "B", Assert.Single(linhas.EnumerateArray()).GetProperty("nome").GetString());
+    }
+
+    [Fact]
+    public async Task Get_ODataSelectAndExpand_WriteOnlyTheChosenFields()
+    {
+        var p = Unico();
+        await Salvar(new Banco { Nome = p + "B", CodBan = "2" });
+        await Salvar(new Banco { Nome = p + "A", CodBan = "1" });
+        Assert.Equal($"[{{\"Nome\":\"{p}A\"}},{{\"Nome\":\"{p}B\"}}]", await _client.GetStringAsync($"/api/Bancos?$filter=startswith(Nome,'{p}')&$select=Nome&$orderby=Nome"));
+        var cidade = (await NovoBairro(p)).CidadeId;
+        var linha = Assert.Single((await Json(await _client.GetAsync($"/api/Cidades?$filter=Id eq {cidade}&$select=Nome&$expand=UF($select=Sigla)"))).EnumerateArray());
+        Assert.Equal(("Campinas", "SP"), (linha.GetProperty("Nome").GetString(), linha.GetProperty("UF").GetProperty("Sigla").GetString()));
     }
 
     [Fact]
@@ -129,11 +143,39 @@ public class RegistrosTests
     }
 
     [Fact]
-    public async Task Csv_WithoutDto_AnswersDtoNaoEncontrado_AndABadFileRollsBack()
+    public async Task Csv_Generic1FallsBackToItsOwnDTOs_CoresRoundTrip_BairrosAndRegraTribExport()
     {
-        Assert.Equal("DTO não encontrado", await (await _client.PostAsync("/api/Departamentos/ExportarCSV", null)).Content.ReadAsStringAsync());
+        await Salvar(new Cor { Id = Guid.NewGuid(), Numero = 1, Nome = Unico() });
+        var antes = await NoBanco(c => c.Set<Cor>().AsNoTracking().ToListAsync());
+        var csv = await (await _client.PostAsync("/api/Cores/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync();
         var (admin, _) = await _factory.Entrar("admin");
-        Assert.Equal("DTO não encontrado", await (await admin.PostAsync("/api/Cores/ImportarCSV", Csv("Nome\nAzul\n"))).Content.ReadAsStringAsync());
+        Assert.Equal(HttpStatusCode.OK, (await admin.PostAsync("/api/Cores/ImportarCSV", Csv(csv))).StatusCode);
+        var novos = (await NoBanco(c => c.Set<Cor>().AsNoTracking().ToListAsync())).Where(c => antes.All(a => a.Id != c.Id)).ToList();
+        Assert.Equal(antes.Select(c => c.Nome).Order(), novos.Select(c => c.Nome).Order());
+        Assert.Equal(Enumerable.Range(antes.Max(c => c.Numero) + 1, antes.Count), novos.Select(c => c.Numero).Order());
+
+        var bairro = await NovoBairro(Unico());
+        Assert.Contains(bairro.Nome, await (await _client.PostAsync("/api/Bairros/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
+        var regra = await Salvar(new RegraTrib { Id = Guid.NewGuid(), EmpresaId = await ProdutosEstoqueTests.Empresa(_factory), Nome = Unico() });
+        Assert.Contains(regra.Nome, await (await _client.PostAsync("/api/RegraTrib/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task Put_Generic1_TabPrecoWithADate_RegraTribWithItsEmpresaId()
+    {
+        var empresa = await ProdutosEstoqueTests.Empresa(_factory);
+        var tabela = await Salvar(new TabPreco { Id = Guid.NewGuid(), EmpresaId = empresa, Nome = "Varejo" });
+        var regra = await Salvar(new RegraTrib { Id = Guid.NewGuid(), EmpresaId = empresa, Nome = "Interna" });
+        Assert.Equal(HttpStatusCode.OK, (await _client.PutAsJsonAsync("/api/TabPreco", new { id = tabela.Id, empresaId = empresa, nome = "Varejo", expira = true, dataExpira = "30/06/2027" })).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await _client.PutAsJsonAsync("/api/RegraTrib", new { id = regra.Id, empresaId = empresa, nome = "Interna 2" })).StatusCode);
+        Assert.Equal(new DateTime(2027, 6, 30), await NoBanco(c => c.TabPreco.Where(t => t.Id == tabela.Id).Select(t => t.DataExpira).SingleAsync()));
+        Assert.Equal("Interna 2", await NoBanco(c => c.RegraTrib.Where(r => r.Id == regra.Id).Select(r => r.Nome).SingleAsync()));
+    }
+
+    [Fact]
+    public async Task Csv_ABadFileRollsBack()
+    {
+        var (admin, _) = await _factory.Entrar("admin");
 
         var nome = Unico();
         var ruim = $"Id,Numero,CodBan,Nome,Site,Ativo,Sincronizado\n{Guid.Empty},0,104,{nome},,True,False\n{Guid.Empty},0,12345678901,Longo,,True,False\n";

@@ -11,7 +11,7 @@ public class JsonDateConverter : JsonConverter<DateTime?> {
 
         if (reader.Value is string stringValue &&
             DateTime.TryParseExact(stringValue, DateFormat, System.Globalization.CultureInfo.InvariantCulture,
-                System.Globalization.DateTimeStyles.None, out var result) == true) return result;
+                System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal, out var result) == true) return result;
 
         return null;
     }

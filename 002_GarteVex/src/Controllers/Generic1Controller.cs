@@ -166,7 +166,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
         var viewTypeName = viewClassName + "DTOs";
         var viewType = typeof(TEntity).AssemblyQualifiedName;
         var viewTypeNew = viewType?.Replace(viewClassName, viewTypeName);
-        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application");
+        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
         if (dtoType == null)
         {
@@ -229,7 +229,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
             // Tipo do DTO para a leitura
             var viewClassName = typeof(TEntity).Name;
             var viewTypeName = viewClassName + "Dto";
-            var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application");
+            var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOe);
 
             if (dtoType == null)
             {

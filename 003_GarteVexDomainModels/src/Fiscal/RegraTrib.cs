@@ -11,7 +11,7 @@ namespace GarteVex.Domain.Models.Fiscal
     {
         public Guid Id { get; set; }
         public Guid EmpresaId { get; set; }      // Identifica a empresa associada à regra
-        public virtual Empresa Empresa { get; set; }// Referência à empresa
+        public virtual Empresa? Empresa { get; set; }// Referência à empresa
         
         /// <summary>
         /// Field limits below follow code lengths, four for a CFOP and three for a CST.

@@ -89,6 +89,17 @@ namespace GarteVex.DataContext.Context
             modelBuilder.UseEagerLoading();
 
             modelBuilder.Entity<Pessoa_Endereco>().HasKey(pe => new { pe.PessoaId, pe.EnderecoId });
+
+            // Vencimento is a timestamp without time zone, as the snapshot types it: the UTC date that
+            // the JSON converter reads is stored as it stands.
+            modelBuilder.Entity<CaixaMov>().Property(m => m.Vencimento)
+                .HasConversion(v => DateTime.SpecifyKind(v, DateTimeKind.Unspecified), v => v);
+
+            // Only the Identity links cascade: a row of the domain that others still point at is not deleted.
+            foreach (var chave in modelBuilder.Model.GetEntityTypes()
+                         .Where(e => e.ClrType.Namespace!.StartsWith("GarteVex.Domain"))
+                         .SelectMany(e => e.GetForeignKeys()))
+                chave.DeleteBehavior = DeleteBehavior.ClientSetNull;
         }
     }
 }
