@@ -1,3 +1,5 @@
+extern alias servidor;
+
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
@@ -5,7 +7,10 @@ using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Web;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Identity;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
@@ -69,6 +74,26 @@ public class AccountTests
 
         Assert.Contains("\"succeeded\":true", await client.GetStringAsync(link.PathAndQuery));
         Assert.Equal(HttpStatusCode.OK, (await Login(client, email, Senha)).StatusCode);
+    }
+
+    // testar-email goes out through the SendGrid package to the stand-in, started on a free port.
+    [Fact]
+    public async Task TestarEmail_SendsThroughTheSendGridStandIn()
+    {
+        var pasta = Path.Combine(Path.GetTempPath(), ApiFactory.Banco + "-sendgrid");
+        if (Directory.Exists(pasta)) Directory.Delete(pasta, true);
+        await using var sendGrid = new WebApplicationFactory<servidor::Program>().WithWebHostBuilder(b => b.UseSetting("PickupDirectory", pasta));
+        sendGrid.UseKestrel(0);
+        sendGrid.StartServer();
+        _factory.Services.GetRequiredService<IConfiguration>()["Email:SendGridHost"] = sendGrid.CreateClient().BaseAddress!.ToString().TrimEnd('/');
+
+        var resposta = await _factory.CreateClient().PostAsync("/api/Home/testar-email", null);
+        Assert.Equal(HttpStatusCode.OK, resposta.StatusCode);
+        Assert.Contains("\"statusCode\":202,\"isSuccessStatusCode\":true", await resposta.Content.ReadAsStringAsync());
+        var eml = File.ReadAllText(Directory.GetFiles(pasta, "*.eml").Single());
+        Assert.Contains("To: \"Example User\" <destinatario@mail.example>", eml);
+        Assert.Contains("Subject: Sending with SendGrid is Fun", eml);
+        Assert.Contains("<strong>and easy to do anywhere, even with C#</strong>", eml);
     }
 
     [Fact]

@@ -75,7 +75,7 @@ public class HomeController : ControllerBase
     public async Task<ActionResult> TestarEmail()
     {
         var apiKey = "YOUR_SENDGRID_API_KEY";
-        var client = new SendGridClient(apiKey);
+        var client = new SendGridClient(apiKey, ServicoEmail.Configuracao?["Email:SendGridHost"]);
         var from = new EmailAddress("remetente@mail.example", "Example User");
         var subject = "Sending with SendGrid is Fun";
         var to = new EmailAddress("destinatario@mail.example", "Example User");
