@@ -24,42 +24,37 @@ namespace GarteVex.DataContext.Migrations
                 nullable: false,
                 defaultValue: false);
 
-            // The five link columns are NOT NULL, so every payment terms row must hold a value in
-            // each of them.
+            // The five link columns are nullable, so payment terms rows that already exist keep no
+            // link until one is set.
             migrationBuilder.AddColumn<Guid>(
                 name: "HisDescId",
                 table: "Condicoes",
                 type: "uuid",
-                nullable: false,
-                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+                nullable: true);
 
             migrationBuilder.AddColumn<Guid>(
                 name: "HisJurId",
                 table: "Condicoes",
                 type: "uuid",
-                nullable: false,
-                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+                nullable: true);
 
             migrationBuilder.AddColumn<Guid>(
                 name: "HisPagId",
                 table: "Condicoes",
                 type: "uuid",
-                nullable: false,
-                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+                nullable: true);
 
             migrationBuilder.AddColumn<Guid>(
                 name: "HisRecId",
                 table: "Condicoes",
                 type: "uuid",
-                nullable: false,
-                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+                nullable: true);
 
             migrationBuilder.AddColumn<Guid>(
                 name: "HisVdaId",
                 table: "Condicoes",
                 type: "uuid",
-                nullable: false,
-                defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
+                nullable: true);
 
             // PostgreSQL does not index the referencing side of a foreign key by itself. These
             // indexes serve joins to Historicos and the checks run when a Historicos row is

@@ -74,6 +74,12 @@ public class AccountTests
 
         Assert.Contains("\"succeeded\":true", await client.GetStringAsync(link.PathAndQuery));
         Assert.Equal(HttpStatusCode.OK, (await Login(client, email, Senha)).StatusCode);
+
+        // A request naming another host is refused before any link is written.
+        var outro = NovoEmail();
+        client.DefaultRequestHeaders.Host = "outro-host.test";
+        Assert.Equal(HttpStatusCode.BadRequest, (await NovaConta(client, outro)).StatusCode);
+        Assert.DoesNotContain(Directory.GetFiles(ApiFactory.EmailDir, "*.eml"), f => File.ReadAllText(f).Contains(outro));
     }
 
     // testar-email goes out through the SendGrid package to the stand-in, started on a free port.

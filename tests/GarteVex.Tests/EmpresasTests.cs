@@ -59,6 +59,11 @@ public class EmpresasTests
 
         Assert.Equal(HttpStatusCode.Unauthorized, (await Registrar(cnpj)).StatusCode);
         Assert.Equal(HttpStatusCode.BadRequest, (await Registrar(NovoCnpj(), "Outra#123")).StatusCode);
+
+        // A user that cannot be created (a short password) leaves no company behind.
+        var fraca = NovoCnpj();
+        Assert.Equal(HttpStatusCode.BadRequest, (await _client.PostAsJsonAsync("/api/Empresas/registrar-empresa", new { cnpj = fraca, nome = "Loja Teste", email = $"e{fraca}@loja.test", senha = "1", confirmarSenha = "1" })).StatusCode);
+        Assert.False(await NoBanco(c => c.Pessoas.AnyAsync(p => p.CPFCNPJ == fraca)));
     }
 
     [Fact]
@@ -75,7 +80,7 @@ public class EmpresasTests
     }
 
     [Fact]
-    public async Task ListAndGet_AnswerIeAndImUnderTheirOwnNames_WithTheAddresses()
+    public async Task ListAndGet_AnswerIeAndImUnderTheirOwnNames_WithTheAddressesAndAdministrator()
     {
         var (id, cnpj) = await NovaEmpresa();
         await NoBanco(async c =>
@@ -84,12 +89,14 @@ public class EmpresasTests
             (empresa!.IE, empresa.IM) = ("IE-1", "IM-1");
             var cidade = new Cidade { Nome = "Belém", UF = new UF { Sigla = "PA" } };
             c.Enderecos.Add(new Endereco { PessoaId = empresa.PessoaId, Logradouro = "Av Nazaré", Cidade = cidade });
+            c.Add(new Empresa_Administrador { EmpresaId = id, Pessoa = new Pessoa { Nome = "Ana Administradora" } });
             return await c.SaveChangesAsync();
         });
 
         var lista = (await Json(await _client.GetAsync("/api/Empresas"))).EnumerateArray().Single(e => e.GetProperty("id").GetGuid() == id);
         Assert.Equal(("IE-1", "IM-1", cnpj), (S(lista, "ie"), S(lista, "im"), S(lista, "cpfcnpj")));
         Assert.Equal(("Belém", "PA"), (S(lista.GetProperty("enderecos")[0], "cidade"), S(lista.GetProperty("enderecos")[0], "uf")));
+        Assert.Equal("Ana Administradora", S(lista.GetProperty("administradores")[0], "nome"));
         var uma = (await Json(await _client.GetAsync($"/api/Empresas/{id}")))[0];
         Assert.Equal(("IE-1", "IM-1", "Av Nazaré"), (S(uma, "ie"), S(uma, "im"), S(uma.GetProperty("enderecos")[0], "logradouro")));
     }
@@ -98,11 +105,11 @@ public class EmpresasTests
     public async Task Put_UpdatesTheStoredCompany_IdMismatchGets400_UnknownGets404()
     {
         var (id, cnpj) = await NovaEmpresa();
-        object Corpo(Guid i) => new { id = i, numero = 1, ie = "IE-2", im = "IM-2", site = "loja.test", ativo = true, administradores = Array.Empty<object>(), contadores = Array.Empty<object>(), enderecos = Array.Empty<object>() };
+        object Corpo(Guid i) => new { id = i, numero = 1, ie = "IE-2", im = "IM-2", site = "loja.test", aliqPIS = 1.65m, aliqCOFINS = 7.6m, ativo = true, administradores = Array.Empty<object>(), contadores = Array.Empty<object>(), enderecos = Array.Empty<object>() };
         Assert.Equal(HttpStatusCode.NoContent, (await _client.PutAsJsonAsync($"/api/Empresas/{id}", Corpo(id))).StatusCode);
 
         var empresa = await NoBanco(c => c.Empresas.SingleAsync(e => e.Id == id));
-        Assert.Equal(("IE-2", "IM-2", "loja.test"), (empresa.IE, empresa.IM, empresa.site));
+        Assert.Equal(("IE-2", "IM-2", "loja.test", 1.65m, 7.6m), (empresa.IE, empresa.IM, empresa.site, empresa.AliqPIS, empresa.AliqCOFINS));
         Assert.Contains($"Database={cnpj};", empresa.ConnectionString);
         Assert.Equal(HttpStatusCode.BadRequest, (await _client.PutAsJsonAsync($"/api/Empresas/{id}", Corpo(Guid.NewGuid()))).StatusCode);
         var desconhecida = Guid.NewGuid();
@@ -110,16 +117,18 @@ public class EmpresasTests
     }
 
     [Fact]
-    public async Task Endereco_AddsThenUpdatesTheCompanysAddress_UnknownCompanyGets404()
+    public async Task Endereco_AddsThenUpdatesTheCompanysAddress_UnknownCompanyGets404_AnonymousGets401()
     {
         var (id, _) = await NovaEmpresa();
-        var criado = await Json(await _client.PutAsJsonAsync("/api/Empresas/endereco", new { empresaId = id, logradouro = "Rua A", endNum = "1" }));
+        Assert.Equal(HttpStatusCode.Unauthorized, (await _client.PutAsJsonAsync("/api/Empresas/endereco", new { empresaId = id, logradouro = "Rua A" })).StatusCode);
+        var (client, _) = await _factory.Entrar("usuario");
+        var criado = await Json(await client.PutAsJsonAsync("/api/Empresas/endereco", new { empresaId = id, logradouro = "Rua A", endNum = "1" }));
         var enderecoId = criado.GetProperty("id").GetGuid();
-        Assert.Equal(HttpStatusCode.Created, (await _client.PutAsJsonAsync("/api/Empresas/endereco", new { id = enderecoId, empresaId = id, logradouro = "Rua B", endNum = "2" })).StatusCode);
+        Assert.Equal(HttpStatusCode.Created, (await client.PutAsJsonAsync("/api/Empresas/endereco", new { id = enderecoId, empresaId = id, logradouro = "Rua B", endNum = "2" })).StatusCode);
 
         var endereco = await NoBanco(c => c.Enderecos.SingleAsync(e => e.PessoaId == criado.GetProperty("pessoaId").GetGuid()));
         Assert.Equal((enderecoId, "Rua B"), (endereco.Id, endereco.Logradouro));
-        Assert.Equal(HttpStatusCode.NotFound, (await _client.PutAsJsonAsync("/api/Empresas/endereco", new { empresaId = Guid.NewGuid(), logradouro = "X" })).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync("/api/Empresas/endereco", new { empresaId = Guid.NewGuid(), logradouro = "X" })).StatusCode);
     }
 
     [Fact]

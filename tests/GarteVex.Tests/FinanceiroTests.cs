@@ -120,9 +120,9 @@ public class FinanceiroTests
     public async Task Movimentos_PostStoresTypeOperationAndCfops_GetFilters_UnknownIs404()
     {
         var (dentro, fora) = (await Gravar(new CFOP { Codigo = 5102 }), await Gravar(new CFOP { Codigo = 6102 }));
-        var id = (string)(await Post("/api/Movimentos", new { empresaId = await Empresa(), nome = "Venda", tipoMovimento = 1, tipoOperacao = 1, cfopDentroId = dentro.Id, cfopForaId = fora.Id }))["id"]!;
+        var id = (string)(await Post("/api/Movimentos", new { empresaId = await Empresa(), nome = "Venda", tipoMovimento = 1, tipoOperacao = 1, cfopDentroId = dentro.Id, cfopForaId = fora.Id, movEstoque = true }))["id"]!;
         var movimento = (await Get($"/api/Movimentos?movimentoid={id}"))[0]!;
-        Assert.Equal((1, 1, fora.Id), ((int)movimento["tipoMovimento"]!, (int)movimento["tipoOperacao"]!, (Guid)movimento["cfopForaId"]!));
+        Assert.Equal((1, 1, fora.Id, true), ((int)movimento["tipoMovimento"]!, (int)movimento["tipoOperacao"]!, (Guid)movimento["cfopForaId"]!, (bool?)movimento["movEstoque"]));
         Assert.Contains(id, (await Get("/api/Movimentos")).ToJsonString());
         await Get($"/api/Movimentos?movimentoid={Desconhecido}", HttpStatusCode.NotFound);
     }

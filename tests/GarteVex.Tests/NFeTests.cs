@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Cadastros;
@@ -65,7 +66,9 @@ public class NFeTests
         using var rsa = RSA.Create(2048);
         using var certificado = new CertificateRequest("CN=Loja Teste", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)
             .CreateSelfSigned(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(1));
-        var empresa = await NovaEmpresa(new Guid("7c5f43df-c385-486e-97c1-1cdfae3e7f9a"), certificado.Export(X509ContentType.Pfx, "senha"), "senha");
+        // The company is the one that the NFe:EmpresaId setting names.
+        var empresa = await NovaEmpresa(Guid.NewGuid(), certificado.Export(X509ContentType.Pfx, "senha"), "senha");
+        _factory.Services.GetRequiredService<IConfiguration>()["NFe:EmpresaId"] = empresa.ToString();
         var semConfig = await _client.PostAsync("/v1/NFe/statussefaz", null);
         Assert.Equal(HttpStatusCode.UnprocessableEntity, semConfig.StatusCode);
         Assert.Contains("Config.", await semConfig.Content.ReadAsStringAsync());

@@ -5,6 +5,7 @@ using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using GarteVex.DataContext.Context;
+using GarteVex.Domain.Models.Cadastros;
 using GarteVex.Domain.Models.Geral;
 
 namespace GarteVex.Tests;
@@ -34,12 +35,12 @@ public class PessoasTests
     [Fact]
     public async Task Create_ClientSimpleClientAndSupplier_AreStoredWithTheirFlags()
     {
-        var cliente = await Nova("Clientes", new { nome = "Maria Silva", cpfcnpj = "52998224725", dataNasc = "10/05/1990" });
+        var cliente = await Nova("Clientes", new { nome = "João Araújo", cpfcnpj = "52998224725", dataNasc = "10/05/1990" });
         var simples = await Nova("Clientes/ClienteSimples", new { nome = "Jose Souza" });
-        var fornecedor = await Nova("Fornecedores", new { nome = "Distribuidora Norte" });
+        var fornecedor = await Nova("Fornecedores", new { nome = "Distribuidora Amazônia" });
 
         var pessoas = await NoBanco(c => c.Pessoas.Where(p => p.Id == cliente || p.Id == simples || p.Id == fornecedor).ToDictionaryAsync(p => p.Id));
-        Assert.Equal((true, new DateTime(1990, 5, 10), "52998224725"), (pessoas[cliente].Cliente == true, pessoas[cliente].DataNasc, pessoas[cliente].CPFCNPJ));
+        Assert.Equal((true, new DateTime(1990, 5, 10), "52998224725", "João Araújo"), (pessoas[cliente].Cliente == true, pessoas[cliente].DataNasc, pessoas[cliente].CPFCNPJ, pessoas[cliente].Nome));
         Assert.Equal((true, "Jose Souza"), (pessoas[simples].Cliente == true, pessoas[simples].Fantasia));
         Assert.True(pessoas[fornecedor].Fornecedor);
         Assert.Contains(fornecedor.ToString(), await _client.GetStringAsync($"/api/Fornecedores?id={fornecedor}"));
@@ -50,15 +51,19 @@ public class PessoasTests
     {
         var (id, _) = (await Nova(rota), await Nova(rota));
         var cidade = new Cidade { Nome = "Belém", UF = new UF { Sigla = "PA" } };
-        await NoBanco(c => { c.Cidades.Add(cidade); return c.SaveChangesAsync(); });
+        await NoBanco(c => { c.Cidades.Add(cidade); c.Pessoas.Add(new Pessoa { Nome = "Nem cliente nem fornecedor" }); return c.SaveChangesAsync(); });
         await _client.PutAsJsonAsync($"/api/{rota}/Endereco", new { pessoaId = id, logradouro = "Rua A", cidadeId = cidade.Id });
         await _client.PutAsJsonAsync($"/api/{rota}/contato", new { pessoaId = id, telefone = "9132220000" });
 
         var pessoa = (await Json(await _client.GetAsync($"/api/{rota}?id={id}")))[0];
         Assert.Equal(("Belém", "PA"), (S(pessoa.GetProperty("enderecos")[0], "cidade"), S(pessoa.GetProperty("enderecos")[0], "uf")));
         Assert.Equal("9132220000", S(pessoa.GetProperty("contatos")[0], "telefone"));
-        Assert.Equal(2, (await Json(await _client.GetAsync($"/api/{rota}/1/2"))).GetProperty(lista).GetArrayLength());
+        var pagina = await Json(await _client.GetAsync($"/api/{rota}/1/2"));
+        Assert.Equal(2, pagina.GetProperty(lista).GetArrayLength());
+        Assert.Equal(await NoBanco(c => c.Pessoas.CountAsync(p => rota == "Clientes" ? p.Cliente == true : p.Fornecedor == true)), pagina.GetProperty("total").GetInt32());
+        Assert.Equal(HttpStatusCode.OK, (await _client.GetAsync($"/api/{rota}/0/5")).StatusCode);
         Assert.Equal(HttpStatusCode.BadRequest, (await _client.GetAsync($"/api/{rota}/0/26")).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await _client.GetAsync($"/api/{rota}/30/40")).StatusCode);
     }
 
     [Theory, InlineData("Clientes"), InlineData("Fornecedores")]

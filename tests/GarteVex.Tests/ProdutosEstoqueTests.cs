@@ -59,6 +59,8 @@ public class ProdutosEstoqueTests
 
         Assert.Contains("\"marca\":\"Marca Pará\"", await _client.GetStringAsync($"/api/Produtos?id={id}"));
         Assert.Contains(id.ToString(), await _client.GetStringAsync("/api/Produtos/1/25"));
+        await Produto(_client);
+        Assert.Single(JsonDocument.Parse(await _client.GetStringAsync("/api/Produtos/2/1")).RootElement.GetProperty("produtos").EnumerateArray());
         Assert.Equal(HttpStatusCode.BadRequest, (await _client.GetAsync("/api/Produtos/1/30")).StatusCode);
     }
 
@@ -100,7 +102,8 @@ public class ProdutosEstoqueTests
         var (produto, local) = (await Produto(_client, "Farinha"), await Local(_factory, _client));
 
         Assert.Equal(HttpStatusCode.Created, (await Mover(_client, produto, local, 10, 0)).StatusCode);
-        await Mover(_client, produto, local, 5, 0);
+        // Without a place the entry takes the place of the product's balance row.
+        Assert.Equal(HttpStatusCode.Created, (await Mover(_client, produto, Guid.Empty, 5, 0)).StatusCode);
         await Mover(_client, produto, local, 3, 1);
 
         var saldo = await Saldo(produto);

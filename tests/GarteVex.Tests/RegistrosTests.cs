@@ -67,9 +67,10 @@ public class RegistrosTests
     }
 
     [Fact]
-    public async Task Page_MoreThan25_Gets400_OnBothBases()
+    public async Task Page_MoreThan25_Gets400_OnBothBases_AFirstPageFromZeroAnswers()
     {
-        foreach (var url in new[] { "/api/Bancos/1/27", "/api/Cores/2/28" })
+        Assert.Equal(HttpStatusCode.OK, (await _client.GetAsync("/api/Bancos/0/25")).StatusCode);
+        foreach (var url in new[] { "/api/Bancos/1/27", "/api/Cores/30/40" })
         {
             var resposta = await _client.GetAsync(url);
             Assert.Equal(HttpStatusCode.BadRequest, resposta.StatusCode);
@@ -131,7 +132,9 @@ public class RegistrosTests
     {
         await Salvar(new Banco { Id = Guid.NewGuid(), Numero = 1, CodBan = "001", Nome = Unico() });
         var antes = await Bancos();
-        var csv = await (await _client.PostAsync("/api/Bancos/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await _client.PostAsync("/api/Bancos/ExportarCSV", null)).StatusCode);
+        var (usuario, _) = await _factory.Entrar("usuario");
+        var csv = await (await usuario.PostAsync("/api/Bancos/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync();
         Assert.StartsWith("Id,Numero,CodBan,Nome,Site,Ativo,Sincronizado", csv);
 
         var (admin, _) = await _factory.Entrar("admin");
@@ -147,17 +150,18 @@ public class RegistrosTests
     {
         await Salvar(new Cor { Id = Guid.NewGuid(), Numero = 1, Nome = Unico() });
         var antes = await NoBanco(c => c.Set<Cor>().AsNoTracking().ToListAsync());
-        var csv = await (await _client.PostAsync("/api/Cores/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await _client.PostAsync("/api/Cores/ExportarCSV", null)).StatusCode);
         var (admin, _) = await _factory.Entrar("admin");
+        var csv = await (await admin.PostAsync("/api/Cores/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync();
         Assert.Equal(HttpStatusCode.OK, (await admin.PostAsync("/api/Cores/ImportarCSV", Csv(csv))).StatusCode);
         var novos = (await NoBanco(c => c.Set<Cor>().AsNoTracking().ToListAsync())).Where(c => antes.All(a => a.Id != c.Id)).ToList();
         Assert.Equal(antes.Select(c => c.Nome).Order(), novos.Select(c => c.Nome).Order());
         Assert.Equal(Enumerable.Range(antes.Max(c => c.Numero) + 1, antes.Count), novos.Select(c => c.Numero).Order());
 
         var bairro = await NovoBairro(Unico());
-        Assert.Contains(bairro.Nome, await (await _client.PostAsync("/api/Bairros/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
+        Assert.Contains(bairro.Nome, await (await admin.PostAsync("/api/Bairros/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
         var regra = await Salvar(new RegraTrib { Id = Guid.NewGuid(), EmpresaId = await ProdutosEstoqueTests.Empresa(_factory), Nome = Unico() });
-        Assert.Contains(regra.Nome, await (await _client.PostAsync("/api/RegraTrib/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
+        Assert.Contains(regra.Nome, await (await admin.PostAsync("/api/RegraTrib/ExportarCSV?take=1000", null)).Content.ReadAsStringAsync());
     }
 
     [Fact]

@@ -1,4 +1,6 @@
 using System.Net;
+using System.Net.Http.Json;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -36,6 +38,15 @@ public class StartTests
 
         using var segundaPartida = new ApiFactory();
         Assert.Equal(primeira, await Contagem(segundaPartida.Services));
+    }
+
+    [Fact]
+    public async Task Error_OutsideDevelopment_AnswersAProblemWithoutTheExceptionsMessage()
+    {
+        using var producao = _factory.WithWebHostBuilder(b => b.UseEnvironment("Production"));
+        var resposta = await producao.CreateClient().PostAsJsonAsync("/api/Cidades", new { nome = "Cidade", ibge = 1, ufId = Guid.NewGuid() });
+        Assert.Equal(HttpStatusCode.InternalServerError, resposta.StatusCode);
+        Assert.DoesNotContain("saving the entity changes", await resposta.Content.ReadAsStringAsync());
     }
 
     [Fact]

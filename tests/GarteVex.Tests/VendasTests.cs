@@ -130,6 +130,10 @@ public class VendasTests
         Assert.Equal("Este item não tem estoque!", await Texto(Inserir(client, id, await Produto(client), 1)));
         Assert.Equal("Este item Está com estoque zerado!", await Texto(Inserir(client, id, await Estocado(client, 2, 2), 1)));
         Assert.Contains("A quantidade informada: 5 é maior do que o estoque: 1", await Texto(Inserir(client, id, await Estocado(client, 1), 5)));
+        // With no default place the stock is not moved, and the item is not kept either.
+        var semLocal = await Estocado(client, 3);
+        await NoBanco(c => c.LocalEstoque.ExecuteUpdateAsync(s => s.SetProperty(l => l.Padrao, false)));
+        Assert.Equal(HttpStatusCode.InternalServerError, (await Inserir(client, id, semLocal, 1)).StatusCode);
         Assert.Equal(0, await NoBanco(c => c.ItensVenda.CountAsync(i => i.VendaId == id)));
     }
 
@@ -154,22 +158,29 @@ public class VendasTests
         Assert.Equal("O Desconto informado está maior do que o Total da Venda!", await Texto(client.PostAsJsonAsync($"/api/Vendas/finalizar-venda?vendaid={id}&Desconto=19", pagamentos)));
         Assert.Equal(0, await NoBanco(c => c.CaixaMov.CountAsync(m => m.VendaId == id)));
 
-        (await client.PostAsJsonAsync($"/api/Vendas/finalizar-venda?vendaid={id}&Desconto=1", pagamentos)).EnsureSuccessStatusCode();
+        Assert.Equal(id, (await Json(await client.PostAsJsonAsync($"/api/Vendas/finalizar-venda?vendaid={id}&Desconto=1", pagamentos))).GetProperty("id").GetGuid());
 
         var pago = await NoBanco(c => c.CaixaMov.SingleAsync(m => m.VendaId == id));
         Assert.Equal((empresa, caixa, 19.00m, new DateTime(2026, 12, 20)), (pago.EmpresaId, pago.CaixaId, pago.Valor, pago.Vencimento));
+
+        // A sale that cannot be finalized (it has no items) keeps none of the payments.
+        var vazia = (await Json(await Criar(client, empresa, await Cliente(client, 15)))).GetProperty("id").GetGuid();
+        Assert.Equal(HttpStatusCode.InternalServerError, (await client.PostAsJsonAsync($"/api/Vendas/finalizar-venda?vendaid={vazia}&Desconto=0", pagamentos)).StatusCode);
+        Assert.Equal(0, await NoBanco(c => c.CaixaMov.CountAsync(m => m.VendaId == vazia)));
     }
 
     [Fact]
     public async Task ListAndGet_AnswerTheSalesAsVendaDTO_WithTheStoredEntrega()
     {
-        var (client, _, _, venda) = await NovaVenda();
+        var (client, empresa, _, venda) = await NovaVenda();
         var id = venda.GetProperty("id").GetGuid();
+        (await Criar(client, empresa, await Cliente(client, 15))).EnsureSuccessStatusCode();
         var entrega = new DateTimeOffset(2026, 12, 20, 15, 0, 0, TimeSpan.Zero);
         await NoBanco(c => c.Vendas.Where(v => v.Id == id).ExecuteUpdateAsync(s => s.SetProperty(v => v.Entrega, entrega)));
 
         Assert.Equal(entrega, (await Json(await client.GetAsync($"/api/Vendas?id={id}"))).GetProperty("entrega").GetDateTimeOffset());
         Assert.Contains(id.ToString(), await client.GetStringAsync("/api/Vendas/1/25"));
+        Assert.Single((await Json(await client.GetAsync("/api/Vendas/2/1"))).GetProperty("vendas").EnumerateArray());
         Assert.Contains(id.ToString(), await client.GetStringAsync("/api/Vendas"));
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/Vendas?id={Guid.NewGuid()}")).StatusCode);
     }

@@ -19,8 +19,8 @@ namespace GarteVex.Application.DTOs.Empresa
         public string? IE { get; set; }
         public int? PerfilSped { get; set; }
         public int? CRT { get; set; }
-        public int? AliqPIS { get; set; }
-        public int? AliqCOFINS { get; set; }
+        public decimal? AliqPIS { get; set; }
+        public decimal? AliqCOFINS { get; set; }
 
         /// <summary>
         /// Hidden from JSON and not mapped, so this serves only as an internal single-id carrier

@@ -17,12 +17,12 @@ namespace GarteVex.Application.DTOs.PessoaDTO
         public Guid Id { get; set; }
         public int Numero { get; set; }
         /// <summary>
-        /// The pattern allows 1 to 40 unaccented ASCII letters, apostrophes and whitespace. A name
-        /// such as "João" fails it, and so does any name longer than 40 characters.
+        /// The pattern allows 1 to 40 letters, accented ones included, apostrophes and whitespace.
+        /// A name longer than 40 characters fails it.
         /// </summary>
         [Display(Name = "Nome Completo", Description = "Nome e Sobrenome.")]
         [Required(ErrorMessage = "O nome completo é obrigatório.")]
-        [RegularExpression(@"^[a-zA-Z''-'\s]{1,40}$",
+        [RegularExpression(@"^[\p{L}''-'\s]{1,40}$",
             ErrorMessage = "Números e caracteres especiais não são permitidos no nome.")]
         public string Nome { get; set; }
         [MaxLength(80)]

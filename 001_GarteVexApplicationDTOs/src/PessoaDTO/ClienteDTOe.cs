@@ -18,12 +18,12 @@ namespace GarteVex.Application.DTOs.PessoaDTO
         public Guid? Id { get; set; }
         public int? Numero { get; set; }
         /// <summary>
-        /// Carries the same 40-character ASCII-only name rule as ClienteDTO. Both must be kept in
+        /// Carries the same 40-character name rule as ClienteDTO. Both must be kept in
         /// step or the two endpoints will accept different names.
         /// </summary>
         [Display(Name = "Nome Completo", Description = "Nome e Sobrenome.")]
         [Required(ErrorMessage = "O nome completo é obrigatório.")]
-        [RegularExpression(@"^[a-zA-Z''-'\s]{1,40}$",
+        [RegularExpression(@"^[\p{L}''-'\s]{1,40}$",
             ErrorMessage = "Números e caracteres especiais não são permitidos no nome.")]
         public string Nome { get; set; }
         [MaxLength(80)]

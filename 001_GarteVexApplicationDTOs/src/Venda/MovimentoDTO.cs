@@ -23,10 +23,7 @@ namespace GarteVex.Application.DTOs.Venda
         /// Both CFOP references are optional.
         /// </summary>
         public Guid? CFOPForaId { get; set; }
-        /// <summary>
-        /// MovEstoque has no setter, so input never fills it and it stays null.
-        /// </summary>
-        public bool? MovEstoque { get; }  // Altera o estoque do produto EaC
+        public bool? MovEstoque { get; set; }  // Altera o estoque do produto EaC
         public string? Observacao { get; set; }
     }
 
@@ -47,10 +44,7 @@ namespace GarteVex.Application.DTOs.Venda
                                                        //	R = revenda
         public Guid? CFOPDentroId { get; set; }
         public Guid? CFOPForaId { get; set; }
-        /// <summary>
-        /// Getter-only, so it always reads null here.
-        /// </summary>
-        public bool? MovEstoque { get; }  // Altera o estoque do produto EaC
+        public bool? MovEstoque { get; set; }  // Altera o estoque do produto EaC
         public string? Observacao { get; set; }
         /// <summary>
         /// Ativo starts as true.

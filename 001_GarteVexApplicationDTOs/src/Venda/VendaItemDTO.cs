@@ -79,7 +79,7 @@ namespace GarteVex.Application.DTOs.Venda
         /// modBc is an Int16 code.
         /// </summary>
         public Int16 modBc { get; set; }
-        [MaxLength(2)]
+        [Range(0, 99)]
         [DefaultValue(0)]
         public Int16 CSTICMS { get; set; }
         /// <summary>

@@ -125,6 +125,8 @@ namespace GarteVex.Controllers
                 Site = e.site,
                 Email = e.email,
                 Ativo = e.Ativo,
+                AdministradorId = e.Administrador.Select(a => (Guid?)a.PessoaId).FirstOrDefault(),
+                ContadorId = e.Contador.Select(c => (Guid?)c.PessoaId).FirstOrDefault(),
             }).ToListAsync();
 
             foreach (var empresa in empresas)
@@ -208,6 +210,8 @@ namespace GarteVex.Controllers
                 Site = e.site,
                 Email = e.email,
                 Ativo = e.Ativo,
+                AdministradorId = e.Administrador.Select(a => (Guid?)a.PessoaId).FirstOrDefault(),
+                ContadorId = e.Contador.Select(c => (Guid?)c.PessoaId).FirstOrDefault(),
             }).ToListAsync();
 
             foreach (var emp in empresa)
@@ -254,7 +258,7 @@ namespace GarteVex.Controllers
                     c.Enderecos = enderecos;
                 }
 
-            if (empresa == null)
+            if (empresa.Count == 0)
             {
                 return NotFound();
             }
@@ -402,31 +406,7 @@ namespace GarteVex.Controllers
                 }
                 else
                 {
-                    var pessoa = new Pessoa
-                    {
-                        Numero = _context.Pessoas.Max(b => (int?)b.Numero + 1) ?? 1,
-                        Nome = empresa.Nome,
-                        FisJur = TipoPessoa.pJuridica,
-                        CPFCNPJ = empresa.CNPJ
-                    };
-                    var empresasup = new Empresa
-                    {
-                        Pessoa = pessoa,
-                        Numero = _context.Empresas.Max(b => (int?)b.Numero + 1) ?? 1,
-                        ConnectionString = $"Host=localhost;Port=5432;Username=postgres;Password=CHANGE_ME;Database={empresa.CNPJ};Include Error Detail=true"
-                    };
-                    _context.Pessoas.Add(pessoa);
-                    _context.Empresas.Add(empresasup);
-                    empresa.Id = empresasup.Id;
-                    var usuarioEmpresa = new UsuarioEmpresa
-                    {
-                        Numero = 0,
-                        EmpresaId = empresa.Id,
-                        UsuarioId = Guid.Parse(user.Id)
-                    };
-                    _context.UsuariosEmpresas.Add(usuarioEmpresa);
-                    await _context.SaveChangesAsync();
-                    return StatusCode(201, empresa);
+                    return BadRequest(result);
                 }
 
             }
@@ -478,7 +458,7 @@ namespace GarteVex.Controllers
             }
         }
 
-        [AllowAnonymous]
+        [Authorize]
         [HttpPut("endereco")]
         public async Task<ActionResult<EnderecoEmpresaDTOe>> Endereco(EnderecoEmpresaDTOe endereco)
         {
@@ -558,7 +538,7 @@ namespace GarteVex.Controllers
                 await _context.SaveChangesAsync();
 
                 // Retorna a URL para recuperar a imagem
-                return CreatedAtAction(nameof(GetDocumento), new { id = imagem.Id }, imagem);
+                return CreatedAtAction(nameof(GetDocumento), new { id }, imagem);
             }
         }
 

@@ -36,7 +36,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
     [HttpGet("{skip:int}/{take:int}")]
     public async Task<ActionResult<List<TEntityDTOs>>> Get(int skip = 1, int take = 25)
     {
-        if (take - skip > 25)
+        if (take > 25)
         {
             return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
         }
@@ -54,7 +54,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
 
         var records = await _dbSet.IncludeAllRelated()
         .AsNoTracking()
-        .Skip(skip - 1)
+        .Skip(Math.Max(skip - 1, 0))
         .Take(take)
         .ToListAsync();
 
@@ -157,7 +157,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
 
 
 
-    [AllowAnonymous]
+    [Authorize(Policy = "read")]
     [HttpPost("ExportarCSV")]
     public virtual async Task<IActionResult> ExportarCSV(int skip = 0, int take = 25)
     {

@@ -32,14 +32,14 @@ public class Generic2Controller<TEntity> : ControllerBase where TEntity : class,
     [HttpGet("{skip:int}/{take:int}")]
     public async Task<ActionResult<List<TEntity>>> Get(int skip = 1, int take = 25)
     {
-        if (take - skip > 25)
+        if (take > 25)
             return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
 
         var total = await this._dbSet.AsNoTracking().CountAsync();
         var pages = (int)Math.Ceiling(total / (double)25);
         var page = (int)Math.Ceiling(skip / (double)25);
 
-        var entities = await this._dbSet.AsNoTracking().Skip(skip - 1).Take(take).ToListAsync();
+        var entities = await this._dbSet.AsNoTracking().Skip(Math.Max(skip - 1, 0)).Take(take).ToListAsync();
 
         return Ok(new { total, page, pages, skip, take, entities });
     }
@@ -80,7 +80,7 @@ public class Generic2Controller<TEntity> : ControllerBase where TEntity : class,
         return Ok();
     }
     
-    [AllowAnonymous]
+    [Authorize(Policy = "read")]
     [HttpPost("ExportarCSV")]
     public virtual async Task<IActionResult> ExportarCSV(int skip = 0, int take = 25)
     {

@@ -33,7 +33,7 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
     [HttpGet("{skip:int}/{take:int}")]
     public async Task<ActionResult<List<TEntity>>> Get(int skip, int take)
     {
-        if (take - skip > 25)
+        if (take > 25)
         {
             return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
         }
@@ -44,7 +44,7 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
 
         int page = (int)Math.Ceiling(skip / 25.0);
 
-        var list = await _dbSet.AsNoTracking().Skip(skip - 1).Take(take).ToListAsync();
+        var list = await _dbSet.AsNoTracking().Skip(Math.Max(skip - 1, 0)).Take(take).ToListAsync();
 
         return Ok(new { total, page, pages, skip, take, list });
     }
@@ -99,7 +99,7 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
         return Ok();
     }
 
-    [AllowAnonymous]
+    [Authorize(Policy = "read")]
     [HttpPost("ExportarCSV")]
     public virtual async Task<IActionResult> ExportarCSV(int skip = 0, int take = 25)
     {

@@ -25,11 +25,8 @@ namespace GarteVex.Domain.Models.Cadastros
         public string? IE { get; set; }
         public Cidade? Cidade { get; set; }
         public int? CRT { get; set; }
-        /// <summary>
-        /// Whole numbers, so fractional rates cannot be stored.
-        /// </summary>
-        public int? AliqPIS { get; set; }
-        public int? AliqCOFINS { get; set; }
+        public decimal? AliqPIS { get; set; }
+        public decimal? AliqCOFINS { get; set; }
         public virtual ICollection<Empresa_Administrador> Administrador { get; set; }
         public virtual ICollection<Empresa_Contador> Contador { get; set; }
         [MaxLength (30)]

@@ -16,7 +16,7 @@ namespace GarteVex.Domain.Models.Cadastros
         public int Numero { get; set; }
         [MaxLength(120)]
         [Display(Name = "Nome Completo", Description = "Nome e Sobrenome.")]
-        [Required(ErrorMessage = "O nome completo é obrigatório."), RegularExpression(@"^[a-zA-Z''-'\s]{1,40}$", ErrorMessage = "Números e caracteres especiais não são permitidos no nome.")]
+        [Required(ErrorMessage = "O nome completo é obrigatório."), RegularExpression(@"^[\p{L}'\s-]{1,120}$", ErrorMessage = "Números e caracteres especiais não são permitidos no nome.")]
         public string? Nome { get; set; }
         [MaxLength(80)]
         public string? Fantasia { get; set; } // Razão Social, Nome Fantasia

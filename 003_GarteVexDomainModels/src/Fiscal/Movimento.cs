@@ -33,10 +33,7 @@ namespace GarteVex.Domain.Models.Fiscal
 
         public virtual CFOP? CFOPFora { get; set; }
 
-        /// <summary>
-        /// Has only a getter, so it can never be assigned and always reads null.
-        /// </summary>
-        public bool? MovEstoque { get; }
+        public bool? MovEstoque { get; set; }
 
         public string? Observacao { get; set; }
 

@@ -13,11 +13,9 @@ namespace GarteVex.Api.Controllers.Base
         [Route("/error")]
         public IActionResult HandleError()
         {
-            var exceptionHandler =
-                HttpContext.Features.Get<Microsoft.AspNetCore.Diagnostics.IExceptionHandlerFeature>()!;
-            // Only the message is returned; the stack trace stays out of non-development
-            // responses.
-            return Problem(title: exceptionHandler.Error.Message);
+            // Neither the message nor the stack trace of the exception is returned outside
+            // development.
+            return Problem();
         }
 
         [Route("/error-development")]

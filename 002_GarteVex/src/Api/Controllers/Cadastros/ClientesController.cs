@@ -31,11 +31,11 @@ namespace GarteVex.Api.Controllers.Cadastros
         {
 
 
-            if (take - skip > 25)
+            if (take > 25)
             {
                 return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
             }
-            int total = await _context.Pessoas.AsNoTracking().CountAsync();
+            int total = await _context.Pessoas.AsNoTracking().CountAsync(c => c.Cliente == true);
             double temp = total / 25d;
             int pages = (int)Math.Ceiling(temp);
             temp = skip / 25d;
@@ -375,7 +375,7 @@ namespace GarteVex.Api.Controllers.Cadastros
             _context.PessoaArquivos.Add(imagem);
             await _context.SaveChangesAsync();
 
-            return CreatedAtAction(nameof(GetDocumento), new { id = imagem.Id }, imagem);
+            return CreatedAtAction(nameof(GetDocumento), new { id = id }, imagem);
         }
         [HttpGet("arquivo/{id}")]
         public async Task<ActionResult<ArquivoDTO>> GetDocumento(Guid id)

@@ -30,9 +30,9 @@ public class FornecedoresController : ControllerBase
     [HttpGet("{skip:int}/{take:int}")]
     public async Task<ActionResult<List<ClienteDTO>>> Get(int skip = 1, int take = 25)
     {
-        if(take - skip > 25)
+        if(take > 25)
             return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
-        int total = await _context.Pessoas.AsNoTracking().CountAsync();
+        int total = await _context.Pessoas.AsNoTracking().CountAsync(c => c.Fornecedor == true);
         const double pageSize = 25;
         var pages = (int) Math.Ceiling((total/pageSize));
         var page = (int) Math.Ceiling(skip/pageSize);
@@ -178,7 +178,7 @@ public class FornecedoresController : ControllerBase
     [HttpDelete("{id}")]
     public async Task<ActionResult> Delete(Guid id)
     {
-        var cliente = await _context.Pessoas.FirstOrDefaultAsync(x => x.Id.Equals(id));
+        var cliente = await _context.Pessoas.FirstOrDefaultAsync(x => x.Id.Equals(id) && x.Fornecedor == true);
 
         if (cliente == null)
             return NotFound();
@@ -231,7 +231,7 @@ public class FornecedoresController : ControllerBase
         }
         else
         {
-            query = _context.Pessoas.Where(c=>c.Fornecedor==true).AsNoTracking().Skip(skip - 1).Take(take);
+            query = _context.Pessoas.Where(c=>c.Fornecedor==true).AsNoTracking().Skip(Math.Max(skip - 1, 0)).Take(take);
         }
         
         if (id is not null)
@@ -367,7 +367,7 @@ public class FornecedoresController : ControllerBase
 
             await _context.SaveChangesAsync();
 
-            return CreatedAtAction(nameof(GetDocumento), new { id = imagem.Id }, imagem);
+            return CreatedAtAction(nameof(GetDocumento), new { id = id }, imagem);
         }
     }
 

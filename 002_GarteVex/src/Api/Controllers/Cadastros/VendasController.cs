@@ -44,12 +44,12 @@ namespace GarteVex.Api.Controllers.Cadastros
         [HttpGet("{skip:int}/{take:int}")]
         public async Task<ActionResult<List<VendaDTO>>> Get(int skip = 1, int take = 25)
         {
-            if ((take - skip) > 25) return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
+            if (take > 25) return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
 
             int total = await _context.Vendas.AsNoTracking().CountAsync();
             int pages = (int)Math.Ceiling((double)total / 25);
             int page = (int)Math.Ceiling((double)skip / 25);
-            var vendas = await CarregarVendasAsync(null);
+            var vendas = await CarregarVendasAsync(null, skip, take);
 
             if (vendas == null)
             {
@@ -222,9 +222,6 @@ namespace GarteVex.Api.Controllers.Cadastros
                 newVdaItem.TotalBruto = vdaitem.PrecoVenda * newVdaItem.Quantidade;
                 newVdaItem.TotalLiquido = newVdaItem.PrecoFinal * newVdaItem.Quantidade;
 
-                _context.ItensVenda.Add(newVdaItem);
-                await _context.SaveChangesAsync();
-
 
                 //agora precisamos dar baixa no estoque se houver item em estoque
                 MovEstoqueDTOe movestoque = new();
@@ -245,6 +242,10 @@ namespace GarteVex.Api.Controllers.Cadastros
                 movestoque.TipoOperacao = TipoOperacao.eSaida;
 
                 var newMovEstoque = await _coreEstoque.MovEstoque(movestoque);
+
+                // O item só é gravado depois da baixa no estoque
+                _context.ItensVenda.Add(newVdaItem);
+                await _context.SaveChangesAsync();
 
 
 
@@ -301,7 +302,7 @@ namespace GarteVex.Api.Controllers.Cadastros
             return Ok(retornatodasvendas);
         }
 
-        private async Task<List<VendaDTO>> CarregarVendasAsync(Guid? id = null)
+        private async Task<List<VendaDTO>> CarregarVendasAsync(Guid? id = null, int skip = 1, int take = 25)
         {
             IQueryable<Domain.Models.Transacao.Venda> vendas = _context.Vendas.AsNoTracking();
 
@@ -310,7 +311,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                 vendas = vendas.Where(c => c.Id == id);
             }
 
-            var vendasPaginadas = await vendas.Select(c => new VendaDTO { Id = c.Id }).ToListAsync();
+            var vendasPaginadas = await vendas.Skip(Math.Max(skip - 1, 0)).Take(take).Select(c => new VendaDTO { Id = c.Id }).ToListAsync();
 
             var mapVendas = _mapper.Map<List<VendaDTO>>(vendasPaginadas);
 
@@ -345,6 +346,9 @@ namespace GarteVex.Api.Controllers.Cadastros
                     return BadRequest("O Desconto informado está maior do que o Total da Venda!");
                 }
 
+                // Os pagamentos só ficam gravados se a venda for finalizada
+                using var transacao = await _context.Database.BeginTransactionAsync();
+
                 foreach (var item in pagamentos)
                 {
                     CaixaMov caixamov = new()
@@ -376,8 +380,9 @@ namespace GarteVex.Api.Controllers.Cadastros
                     return NotFound("O Total da venda difere do somatório dos itens.");
                 }
 
-                var salvavenda = await _context.ItensVenda.FindAsync(venda.Id);
-                var returnVendaItem = _mapper.Map<VendaItemDTOs>(salvavenda);
+                await transacao.CommitAsync();
+                var salvavenda = await _context.Vendas.FindAsync(venda.Id);
+                var returnVendaItem = _mapper.Map<VendaDTO>(salvavenda);
                 return StatusCode(200, returnVendaItem);
 
             }

@@ -94,6 +94,11 @@ namespace GarteVex.Api.Controllers.Core
                             }
                         }
 
+                        // Without a place the movement takes the place of the product's existing
+                        // row; a product with no row has failed above on the empty place.
+                        if (movestoque.LocalEstoqueId == Guid.Empty)
+                            movestoque.LocalEstoqueId = existeRegistro.LocalEstoqueId;
+
                         // The place is checked only after the balance was saved, so an unknown
                         // place id relies on the rollback to undo that save.
                         var localEstoqueValido = await _context.LocalEstoque.FirstOrDefaultAsync(l => l.Id == movestoque.LocalEstoqueId);
@@ -104,12 +109,6 @@ namespace GarteVex.Api.Controllers.Core
                             throw new EstoqueException("Erro", ex);
                         }
 
-
-                        // Reached only when the place lookup above succeeded with an empty id; for
-                        // a product with no prior row existeRegistro is null here and this line
-                        // throws.
-                        if (movestoque.LocalEstoqueId == Guid.Empty)
-                            movestoque.LocalEstoqueId = existeRegistro.LocalEstoqueId;
 
                         // Numero is the current highest plus one, or 1 on an empty table: highest
                         // 41 gives 42. Two concurrent requests can read the same maximum.
@@ -134,7 +133,7 @@ namespace GarteVex.Api.Controllers.Core
                         // Desfaz a transação em caso de erro
                         transaction.Rollback();
                         // Lança uma exceção ou trate o erro conforme necessário
-                        throw new Exception("Erro interno ao processar a transação.", ex.InnerException);
+                        throw new Exception("Erro interno ao processar a transação.", ex.InnerException ?? ex);
                     }
                 }
 
@@ -144,9 +143,8 @@ namespace GarteVex.Api.Controllers.Core
             }
 			catch (System.Exception ex)
 			{
-				// Only the inner exception is kept, so the outer message and stack of the caught
-				// exception are dropped.
-				throw new Exception("Erro interno ao processar a requisição: ", ex.InnerException);
+				// The inner exception, or the caught one when it has none, is kept as the cause.
+				throw new Exception("Erro interno ao processar a requisição: ", ex.InnerException ?? ex);
 			}
 		}
 	}

@@ -51,7 +51,7 @@ namespace GarteVex.Api.Controllers.Financeiro
                     .ToListAsync();
             }
 
-            if (contas == null)
+            if (contas.Count == 0)
             {
                 return NotFound("Não exite(m) registro(s)!");
             }

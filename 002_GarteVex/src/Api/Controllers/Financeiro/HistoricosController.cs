@@ -42,7 +42,7 @@ namespace GarteVex.Api.Controllers.Financeiro
                     .ToListAsync();
             }
 
-            if (historicos == null)
+            if (historicos.Count == 0)
             {
                 return NotFound("Não exite(m) registro(s)!");
             }

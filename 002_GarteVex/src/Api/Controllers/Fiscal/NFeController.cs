@@ -82,10 +82,10 @@ public class NFeController : ControllerBase
 
     [Route("statussefaz")]
     [HttpPost]
-    public IActionResult StatusServico()
+    public IActionResult StatusServico([FromServices] IConfiguration configuracao)
     {
-
-        var empresa = _context.Empresas.FirstOrDefault(e => e.Id == new Guid("{7c5f43df-c385-486e-97c1-1cdfae3e7f9a}"));
+        var empresaId = new Guid(configuracao["NFe:EmpresaId"]!);
+        var empresa = _context.Empresas.FirstOrDefault(e => e.Id == empresaId);
 
         if (empresa == null)
             return UnprocessableEntity(new
@@ -93,7 +93,7 @@ public class NFeController : ControllerBase
                 errors = "Não há certificado configurado"
             });
 
-        var usar = _context.ConfigNFe.FirstOrDefault(m => m.Empresa!.Id == new Guid("{7c5f43df-c385-486e-97c1-1cdfae3e7f9a}"));
+        var usar = _context.ConfigNFe.FirstOrDefault(m => m.Empresa!.Id == empresaId);
 
         if (usar == null)
             return UnprocessableEntity(new

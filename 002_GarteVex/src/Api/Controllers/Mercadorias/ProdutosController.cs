@@ -29,7 +29,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 		[HttpGet("{skip:int}/{take:int}")]
 		public async Task<ActionResult<List<ProdutoDTO>>> Get(int skip = 1, int take = 25)
 		{
-			if((take - skip) > 25)
+			if(take > 25)
 			{
 				return BadRequest("Somente 25 Registros podem ser retornados a cada solicitãção.");
 			}
@@ -37,7 +37,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 			var pages = (int)Math.Ceiling((total/25.0));
 			var page = (int)Math.Ceiling((skip/25.0));
 
-			var produtos = await CarregarProdutosAsync(null);
+			var produtos = await CarregarProdutosAsync(null, skip, take);
 
 			if (produtos == null) return NotFound();
 
@@ -88,7 +88,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 			return Ok(produtos);
 		}
 
-		private async Task<List<ProdutoDTO>> CarregarProdutosAsync(Guid? id)
+		private async Task<List<ProdutoDTO>> CarregarProdutosAsync(Guid? id, int skip = 1, int take = int.MaxValue)
 		{
 			var produtos = _context.Produtos.AsNoTracking();
 			if(id.HasValue)
@@ -96,7 +96,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 				produtos = produtos.Where(c => c.Id == id);
 			}
 
-			var produtoDTO = await produtos.Include(m => m.Marca).Include(g => g.Grupo).Include(u => u.Unidade).Include(n => n.NCM)
+			var produtoDTO = await produtos.Skip(Math.Max(skip - 1, 0)).Take(take).Include(m => m.Marca).Include(g => g.Grupo).Include(u => u.Unidade).Include(n => n.NCM)
 				.Include(c => c.CEST).Include(t => t.TipoItem).Include(o => o.CSTOrigem)
 				.Select(c => new ProdutoDTO
 				{
@@ -182,7 +182,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 				_context.ProdutoArquivos.Add(imagem);
 				await _context.SaveChangesAsync();
 
-				return CreatedAtAction(nameof(GetDocumento), new { id = imagem.Id }, imagem);
+				return CreatedAtAction(nameof(GetDocumento), new { id = id }, imagem);
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace GarteVex.Api.Controllers.g
 		[HttpGet]
 		public virtual async Task<ActionResult> Get(Guid? id = null)
 		{
-			var cadastros = _repository.GetAll();
+			var cadastros = id == null ? _repository.GetAll() : _repository.GetAll().Where(c => c.Id == id);
 			return Ok(cadastros);
 		}
 	}

@@ -26,7 +26,7 @@ namespace GarteVex.DataContext.Mapping
                 
             builder.Property(c => c.Decimais)
                 .HasColumnType("decimal(5,3)")
-                .HasPrecision(5, 2)
+                .HasPrecision(5, 3)
                 .HasDefaultValue(0m)
                 .HasComment("Decimais de fracionamento da Unidade de Medida Principal");
 
