@@ -10,11 +10,8 @@ namespace GarteVex.Application.DTOs.Financeiro
         public Guid EmpresaId { get; set; }
 
         #region Apenas quando ContaBancaria = true
-        /// <summary>
-        /// Note the casing Bancoid here against BancoId on ContasDTOs. Name-based mapping will not
-        /// pair the two automatically.
-        /// </summary>
-        public Guid? Bancoid { get; set; }
+        public Guid? Bancoid
+ { get; set; }
         public string? Agencia { get; set; }
         public string? DigitoAgencia { get; set; }
         public string? NumConta { get; set; }

@@ -16,8 +16,9 @@ namespace GarteVex.Application.DTOs.PessoaDTO
         public Guid Id { get; set; }
         public int Numero { get; set; }
         /// <summary>
-        /// Uses the same 40-character ASCII-only regex as the client DTOs, so accented names are
-        /// rejected here as well.
+        /// Allows 1 to 40 unaccented letters, apostrophes and spaces, so accented names are
+        /// rejected here.
+
         /// </summary>
         [Display(Name = "Nome Completo", Description = "Nome e Sobrenome.")]
         [Required(ErrorMessage = "O nome completo é obrigatório.")]
