@@ -101,8 +101,7 @@ namespace GarteVex.Controllers
                 true,
                 "Logradouro"
             );
-            var empresaEncontrada = result.FirstOrDefault();
-            return empresaEncontrada;
+            return result.FirstOrDefault();
         }
 
         // GET: api/Empresas/..

@@ -47,8 +47,6 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
 
         var viewClassName = typeof(TEntity).Name;
         var viewTypeName = viewClassName + "DTOs";
-        var viewType = typeof(TEntity).AssemblyQualifiedName;
-        var viewTypeNew = viewType?.Replace(viewClassName, viewTypeName);
 
         var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
@@ -60,8 +58,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
 
         var dtos = records.Select(record => _mapper.Map(record, typeof(TEntity), dtoType));
 
-        var right = new { total, page, pages, skip, take, rows = dtos };
-        return Ok(right);
+        return Ok(new { total, page, pages, skip, take, rows = dtos });
     }
 
     [HttpGet]
@@ -69,8 +66,6 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
     {
         var viewClassName = typeof(TEntity).Name;
         var viewTypeName = viewClassName + "DTOs";
-        var viewType = typeof(TEntity).AssemblyQualifiedName;
-        var viewTypeNew = viewType.Replace(viewClassName, viewTypeName);
 
         var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
@@ -122,7 +117,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
         }
         catch (Exception e)
         {
-            return StatusCode((int)System.Net.HttpStatusCode.InternalServerError, $"Ocorreu um erro interno{e.Message}\n{e.InnerException}");
+            return StatusCode(StatusCodes.Status500InternalServerError, $"Ocorreu um erro interno{e.Message}\n{e.InnerException}");
         }
     }
 
@@ -161,11 +156,9 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
     [HttpPost("ExportarCSV")]
     public virtual async Task<IActionResult> ExportarCSV(int skip = 0, int take = 25)
     {
-        // 1. Get the DTO type (assuming you're working with DTOs)
+        // Get the DTO type
         var viewClassName = typeof(TEntity).Name;
         var viewTypeName = viewClassName + "DTOs";
-        var viewType = typeof(TEntity).AssemblyQualifiedName;
-        var viewTypeNew = viewType?.Replace(viewClassName, viewTypeName);
         var dtoType = Type.GetType($"GarteVex.Application.DTOs.{viewTypeName}, GarteVex.Application") ?? typeof(TEntityDTOs);
 
         if (dtoType == null)
@@ -177,7 +170,7 @@ public class Generic1Controller<TEntity, TEntityDTOe, TEntityDTOs> : ControllerB
         {
             Delimiter = ","
         };
-        // 3. Generate the CSV string
+        // Generate the CSV string
         using (var memoryStream = new MemoryStream())
         {
             using (var writer = new StreamWriter(memoryStream))

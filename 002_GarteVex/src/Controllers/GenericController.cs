@@ -106,10 +106,6 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
         var tipo = typeof(TEntity).Name;
         var tipoDto = tipo + "Dto";
 
-        var typeEntity = typeof(TEntity).AssemblyQualifiedName;
-
-        var typeDTOString = typeEntity.Replace(tipo, tipoDto);
-
         Type? dtoType = Type.GetType("GarteVex.Application.DTOs." + tipoDto + ", GarteVex.Application");
 
         if (dtoType == null)
@@ -135,11 +131,7 @@ public class GenericController<TEntity> : ControllerBase where TEntity : class, 
                     // Write the data records
                     List<TEntity> records = await _dbSet.Skip(skip).Take(take).ToListAsync();
 
-                    var mappedRecords = records.Select(record =>
-                    {
-                        var mappedRecord = _mapper.Map(record, typeof(TEntity), dtoType);
-                        return mappedRecord;
-                    });
+                    var mappedRecords = records.Select(record => _mapper.Map(record, typeof(TEntity), dtoType));
 
                     foreach (var record in mappedRecords)
                     {

@@ -110,7 +110,6 @@ public class HomeController : ControllerBase
             await _signInManager.SignInAsync(user, false);
 
             var code = await _userManager.GenerateEmailConfirmationTokenAsync(user);
-            var scheme = HttpContext.Request.Scheme;
             var uriBuilder = new UriBuilder()
             {
                 Host = HttpContext.Request.Host.Host,
@@ -188,7 +187,7 @@ public class HomeController : ControllerBase
 
         var encodedToken = tokenHandler.WriteToken(token);
 
-        var response = new LoginResponseViewModel
+        return new LoginResponseViewModel
         {
             AccessToken = encodedToken,
             ExpiresIn = TimeSpan.FromHours(_appSettings.ExpiracaoHoras).TotalSeconds,
@@ -199,8 +198,6 @@ public class HomeController : ControllerBase
                 Claims = claims.Select(c => new ClaimViewModel { Type = c.Type, Value = c.Value })
             }
         };
-
-        return response;
     }
 
     private static long ToUnixEpochDate(DateTime date)

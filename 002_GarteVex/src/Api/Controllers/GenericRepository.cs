@@ -3,7 +3,6 @@ using AutoMapper.QueryableExtensions;
 using Microsoft.EntityFrameworkCore;
 using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models;
-using GarteVex.Api.Controllers.g;
 
 namespace GarteVex.Api.Controllers;
 
@@ -26,8 +25,7 @@ public class GenericRepository<TEntity> : IGenericRepository<TEntity>
 
     public async Task<TEntity> GetById(Guid id)
     {
-        var request = await _dbContext.Set<TEntity>().AsNoTracking().FirstOrDefaultAsync(e => e.Id == id);
-        return request;
+        return await _dbContext.Set<TEntity>().AsNoTracking().FirstOrDefaultAsync(e => e.Id == id);
     }
 
     public async Task Create(TEntity entity)
@@ -51,7 +49,6 @@ public class GenericRepository<TEntity> : IGenericRepository<TEntity>
 
     public async Task<IEnumerable<TEntity>> GetByCriteriaAsync(System.Linq.Expressions.Expression<Func<TEntity, bool>> criteria)
     {
-        var query = await _dbContext.Set<TEntity>().Where(criteria).ToListAsync();
-        return query;
+        return await _dbContext.Set<TEntity>().Where(criteria).ToListAsync();
     }
 }

@@ -14,7 +14,7 @@ namespace GarteVex.Api.Controllers.Base;
 /// </summary>
 public class Seed_CEST
 {
-    public async Task Initialize_Seed02(EFContext _context)
+    public async Task Initialize_Seed_CEST(EFContext _context)
     {
         // Any() is synchronous, so this check blocks while the rest awaits.
         var cestExiste = _context.CEST.Any();

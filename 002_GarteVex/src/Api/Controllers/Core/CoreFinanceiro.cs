@@ -10,11 +10,11 @@ namespace GarteVex.Api.Controllers.Core
     /// <summary>
     /// Carries a message and optional cause for financial operations.
     /// </summary>
-    public class FinaceiroException : Exception
+    public class FinanceiroException : Exception
     {
-        public FinaceiroException(string message) : base(message) { }
+        public FinanceiroException(string message) : base(message) { }
 
-        public FinaceiroException(string message, Exception innerException) : base(message, innerException) { }
+        public FinanceiroException(string message, Exception innerException) : base(message, innerException) { }
     }
 
     public class CoreFinanceiro

@@ -8,7 +8,6 @@ using GarteVex.Domain.Models.Arquivos;
 using GarteVex.Domain.Models.Cadastros;
 using GarteVex.Domain.Models.Geral;
 using GarteVex.Domain.Models.Produtos;
-using GarteVex.Api.Controllers.g;
 using GarteVex.DataContext.Context;
 
 namespace GarteVex.Api.Controllers.Mercadorias

@@ -4,7 +4,7 @@ using System;
 using System.Security.Claims;
 using System.Threading.Tasks;
 
-namespace GarteVex.Api.Controllers.g
+namespace GarteVex.Api.Controllers
 {
 	[ApiController]
 	[Route("api/[controller]")]

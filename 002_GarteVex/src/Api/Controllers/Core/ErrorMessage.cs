@@ -7,27 +7,27 @@ namespace GarteVex.Api.Controllers.Core
     /// <summary>
     /// Result envelope that always reports failure; Success is false in every constructor.
     /// </summary>
-    public class ErrorMessagex<T>
+    public class ErrorMessage<T>
     {
         public bool Success { get; set; }
         public string? Message { get; set; }
         public T? Data { get; set; }
 
-        public ErrorMessagex(string message)
+        public ErrorMessage(string message)
         {
             Success = false;
             Message = message;
             Data = default(T);
         }
 
-        public ErrorMessagex(string message, T? data)
+        public ErrorMessage(string message, T? data)
         {
             Success = false;
             Message = message;
             Data = data;
         }
 
-        public ErrorMessagex(string message, Exception ex)
+        public ErrorMessage(string message, Exception ex)
         {
             Success = false;
             Message = message;

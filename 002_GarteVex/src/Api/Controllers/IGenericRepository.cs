@@ -3,7 +3,7 @@ using GarteVex.DataContext;
 using GarteVex.Domain.Models;
 using System.Linq.Expressions;
 
-namespace GarteVex.Api.Controllers.g
+namespace GarteVex.Api.Controllers
 {
 
     /// <summary>
