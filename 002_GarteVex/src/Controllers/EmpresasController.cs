@@ -156,15 +156,15 @@ namespace GarteVex.Controllers
             }
             foreach (var empresa in empresas)
             {
-                var IdPessoa = await _context.Empresas.Where(e => e.Id == empresa.Id)
+                var idPessoa = await _context.Empresas.Where(e => e.Id == empresa.Id)
                     .Select(e => e.Pessoa.Id)
                     .FirstOrDefaultAsync();
-                if (IdPessoa == Guid.Empty)
+                if (idPessoa == Guid.Empty)
                 {
                     return NotFound();
                 }
 
-                var enderecos = await _context.Enderecos.Where(p => p.PessoaId == IdPessoa).Include(c => c.Cidade)
+                var enderecos = await _context.Enderecos.Where(p => p.PessoaId == idPessoa).Include(c => c.Cidade)
                     .Select(p => new EnderecoDTO
                     {
                         Id = p.Id,
@@ -398,8 +398,8 @@ namespace GarteVex.Controllers
                     await _userManager.SetAuthenticationTokenAsync(user, "Default", "ValidationCode", validationCode);
 
                     // Envio de email com o código de validação
-                    var smmsg = $"Seu código de validação é: {validationCode}";
-                    await ServicoEmail.EnviaEmailAsync(user.Email, user.UserName, "Código de Validação GarteVex", smmsg);
+                    var mensagem = $"Seu código de validação é: {validationCode}";
+                    await ServicoEmail.EnviaEmailAsync(user.Email, user.UserName, "Código de Validação GarteVex", mensagem);
 
                     return StatusCode(201, empresa);
                 }
@@ -466,18 +466,18 @@ namespace GarteVex.Controllers
 
             try
             {
-                var IdPessoa = await _context.Empresas
+                var idPessoa = await _context.Empresas
                    .Where(e => e.Id == endereco.EmpresaId)
                    .Select(e => e.Pessoa.Id)
                    .FirstOrDefaultAsync();
-                if (IdPessoa == Guid.Empty)
+                if (idPessoa == Guid.Empty)
                 {
                     return NotFound();
                 }
                 var endereco1 = new Endereco
                 {
                     Id = endereco.Id ?? Guid.Empty,
-                    PessoaId = IdPessoa,
+                    PessoaId = idPessoa,
                     TipoEndereco = endereco.TipoEndereco,
                     Logradouro = endereco.Logradouro,
                     EndNum = endereco.EndNum,

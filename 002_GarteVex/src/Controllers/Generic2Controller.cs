@@ -47,9 +47,9 @@ public class Generic2Controller<TEntity> : ControllerBase where TEntity : class,
     [HttpGet]
     public virtual async Task<ActionResult> Get(Guid? id = null)
     {
-        var dtoClassName = typeof(TEntity).Name;
-        var className = $"{dtoClassName}Dto";
-        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{className}, GarteVex.Application");
+        var className = typeof(TEntity).Name;
+        var dtoExpectedName = $"{className}Dto";
+        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{dtoExpectedName}, GarteVex.Application");
 
         var entities = id == null ? await _dbSet.AsNoTracking().ToListAsync() :
                         await _dbSet.Where(x => x.Id == id).ToListAsync();
@@ -84,9 +84,9 @@ public class Generic2Controller<TEntity> : ControllerBase where TEntity : class,
     [HttpPost("ExportarCSV")]
     public virtual async Task<IActionResult> ExportarCSV(int skip = 0, int take = 25)
     {
-        var dtoClassName = typeof(TEntity).Name;
-        var className = $"{dtoClassName}Dto";
-        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{className}, GarteVex.Application");
+        var className = typeof(TEntity).Name;
+        var dtoExpectedName = $"{className}Dto";
+        var dtoType = Type.GetType($"GarteVex.Application.DTOs.{dtoExpectedName}, GarteVex.Application");
 
         if (dtoType == null)
             return BadRequest("DTO não encontrado");

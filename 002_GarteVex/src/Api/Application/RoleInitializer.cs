@@ -9,7 +9,7 @@ namespace GarteVex.Api.Application
         // essas roles definem quem poderá realizar as operações CRUD no sistema
         public async static Task InitializeRoles(IServiceProvider serviceProvider)
         {
-            var _roleManager = serviceProvider.GetRequiredService<RoleManager<IdentityRole>>();
+            var roleManager = serviceProvider.GetRequiredService<RoleManager<IdentityRole>>();
 
             var roles = new List<IdentityRole>
             {
@@ -23,9 +23,9 @@ namespace GarteVex.Api.Application
             {
                 // Existing roles are not recreated, so running this on every startup is
                 // repeatable.
-                if (!await _roleManager.RoleExistsAsync(role.Name))
+                if (!await roleManager.RoleExistsAsync(role.Name))
                 {
-                    await _roleManager.CreateAsync(role);
+                    await roleManager.CreateAsync(role);
                 }
 
                 // Claims are checked even for roles that already existed, so a permission added
@@ -35,23 +35,23 @@ namespace GarteVex.Api.Application
                     // Permissions narrow by rank: admin has all four, gerente lacks delete,
                     // vendedor has read and update, usuario only read.
                     case "admin":
-                        await AddCustomClaim(_roleManager, role.Name, "create");
-                        await AddCustomClaim(_roleManager, role.Name, "read");
-                        await AddCustomClaim(_roleManager, role.Name, "update");
-                        await AddCustomClaim(_roleManager, role.Name, "delete");
+                        await AddCustomClaim(roleManager, role.Name, "create");
+                        await AddCustomClaim(roleManager, role.Name, "read");
+                        await AddCustomClaim(roleManager, role.Name, "update");
+                        await AddCustomClaim(roleManager, role.Name, "delete");
 
                         break;
                     case "gerente":
-                        await AddCustomClaim(_roleManager, role.Name, "create");
-                        await AddCustomClaim(_roleManager, role.Name, "read");
-                        await AddCustomClaim(_roleManager, role.Name, "update");
+                        await AddCustomClaim(roleManager, role.Name, "create");
+                        await AddCustomClaim(roleManager, role.Name, "read");
+                        await AddCustomClaim(roleManager, role.Name, "update");
                         break;
                     case "vendedor":
-                        await AddCustomClaim(_roleManager, role.Name, "read");
-                        await AddCustomClaim(_roleManager, role.Name, "update");
+                        await AddCustomClaim(roleManager, role.Name, "read");
+                        await AddCustomClaim(roleManager, role.Name, "update");
                         break;
                     case "usuario":
-                        await AddCustomClaim(_roleManager, role.Name, "read");
+                        await AddCustomClaim(roleManager, role.Name, "read");
                         break;
                 }
             }

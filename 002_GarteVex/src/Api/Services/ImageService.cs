@@ -45,10 +45,10 @@ public class ImageService<TEntity> : IImageService<TEntity> where TEntity : clas
 
     public async Task<ActionResult> GetDocumento(Guid id)
     {
-        var user = await _context.Set<TEntity>().FindAsync(id);
+        var entity = await _context.Set<TEntity>().FindAsync(id);
 
-        if (user == null) return new NotFoundResult();
+        if (entity == null) return new NotFoundResult();
 
-        return new OkObjectResult(user);
+        return new OkObjectResult(entity);
     }
 }

@@ -9,7 +9,6 @@ using GarteVex.DataContext.Context;
 using GarteVex.Domain.Models.Arquivos;
 using GarteVex.Domain.Models.Cadastros;
 using Microsoft.AspNetCore.Http;
-using Microsoft.AspNetCore.Mvc;
 
 namespace GarteVex.Api.Controllers.Cadastros
 {
@@ -182,15 +181,15 @@ namespace GarteVex.Api.Controllers.Cadastros
         [HttpDelete("remover-contato/{idcliente}/{idcontato}")]
         public async Task<ActionResult> RemoverContato(Guid idcliente, Guid idcontato)
         {
-            var endereco = await _context.Contatos
+            var contato = await _context.Contatos
                 .FirstOrDefaultAsync(c => c.Id == idcontato && c.PessoaId == idcliente);
 
-            if (endereco == null)
+            if (contato == null)
             {
                 return NotFound();
             }
 
-            _context.Remove(endereco);
+            _context.Remove(contato);
             await _context.SaveChangesAsync();
 
             return NoContent();
@@ -330,13 +329,13 @@ namespace GarteVex.Api.Controllers.Cadastros
                 return BadRequest("O corpo da solicitação não pode ser nulo.");
             }
 
-            var produtoExistente = await _context.Pessoas.FindAsync(id);
-            if (produtoExistente == null)
+            var clienteExistente = await _context.Pessoas.FindAsync(id);
+            if (clienteExistente == null)
             {
                 return NotFound();
             }
 
-            var clienteDTO = _mapper.Map<CliPropDTO>(produtoExistente);
+            var clienteDTO = _mapper.Map<CliPropDTO>(clienteExistente);
 
             patchDocument.ApplyTo(clienteDTO, ModelState);
 
@@ -345,7 +344,7 @@ namespace GarteVex.Api.Controllers.Cadastros
                 return BadRequest(ModelState);
             }
 
-            _mapper.Map(clienteDTO, produtoExistente);
+            _mapper.Map(clienteDTO, clienteExistente);
 
             await _context.SaveChangesAsync();
 

@@ -158,8 +158,8 @@ namespace GarteVex.Api.Controllers.Cadastros
 
             await _context.SaveChangesAsync();
 
-            var novaVendaId = await _context.Vendas.FindAsync(novaVenda.Id);
-            var returnVenda = _mapper.Map<VendaDTO>(novaVendaId);
+            var vendaSalva = await _context.Vendas.FindAsync(novaVenda.Id);
+            var returnVenda = _mapper.Map<VendaDTO>(vendaSalva);
             return StatusCode(200, returnVenda);
         }
 
@@ -189,15 +189,15 @@ namespace GarteVex.Api.Controllers.Cadastros
 
                 //primeiro vamos localizar o registro em estoque, se não encontrar não teremos o que vender
                 decimal qtdestoque = 0;
-                var produto = await _context.Estoque.FirstOrDefaultAsync(v => v.ProdutoId == vdaitem.ProdutoId);
+                var estoque = await _context.Estoque.FirstOrDefaultAsync(v => v.ProdutoId == vdaitem.ProdutoId);
 
-                if (produto is null)
+                if (estoque is null)
                 {
                     return BadRequest("Este item não tem estoque!");
                 }
                 else
                 {
-                    if (produto.SaldoAtual <= 0)
+                    if (estoque.SaldoAtual <= 0)
                     {
                         return BadRequest("Este item Está com estoque zerado!");
                     }
@@ -205,7 +205,7 @@ namespace GarteVex.Api.Controllers.Cadastros
 
                 VendaItem newVdaItem;
 
-                qtdestoque = produto.SaldoAtual;
+                qtdestoque = estoque.SaldoAtual;
                 if (vdaitem.Quantidade > qtdestoque)
                 {
                     return BadRequest("A quantidade informada: " + vdaitem.Quantidade + " é maior do que o estoque: " + qtdestoque + " !");
@@ -313,9 +313,7 @@ namespace GarteVex.Api.Controllers.Cadastros
 
             var vendasPaginadas = await vendas.Skip(Math.Max(skip - 1, 0)).Take(take).Select(c => new VendaDTO { Id = c.Id }).ToListAsync();
 
-            var mapVendas = _mapper.Map<List<VendaDTO>>(vendasPaginadas);
-
-            return mapVendas;
+            return _mapper.Map<List<VendaDTO>>(vendasPaginadas);
         }
 
         //Api para finalizar a venda atual ou venda em pre venda a qual que está/estava no caixa/monitor
@@ -382,8 +380,8 @@ namespace GarteVex.Api.Controllers.Cadastros
 
                 await transacao.CommitAsync();
                 var salvavenda = await _context.Vendas.FindAsync(venda.Id);
-                var returnVendaItem = _mapper.Map<VendaDTO>(salvavenda);
-                return StatusCode(200, returnVendaItem);
+                var returnVenda = _mapper.Map<VendaDTO>(salvavenda);
+                return StatusCode(200, returnVenda);
 
             }
             catch (Exception ex)

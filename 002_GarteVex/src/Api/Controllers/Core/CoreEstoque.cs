@@ -45,7 +45,7 @@ namespace GarteVex.Api.Controllers.Core
                         //Verifica o se existe algum registro na tabela de estoque para o produto na movimentação só nescessita fazer isso uma vez
                         if (existeRegistro == null)
                         {
-                            // Caso não exista, criar um novo register
+                            // Caso não exista, criar um novo registro
 
                             var novoEstoque = new Estoque
                             {
@@ -67,28 +67,28 @@ namespace GarteVex.Api.Controllers.Core
                         else
                         {
                             // Caso exista, atualizar o saldo de acordo com o tipo de operação
-                            var produto = await _context.Estoque
+                            var estoque = await _context.Estoque
                                                         .FirstOrDefaultAsync(e => e.ProdutoId == movestoque.ProdutoId);
                             // Re-reads the same row found before the transaction; the null check
                             // only guards against it having been removed in between.
-                            if (produto != null)
+                            if (estoque != null)
                             {
                                 // Only Entrada and Saida change the balance; any other operation
                                 // type leaves it as is but still records a movement below.
                                 if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.eEntrada)
                                 {
                                     // Adiciona quantidade ao saldo
-                                    produto.SaldoAtual += movestoque.Quantidade;
+                                    estoque.SaldoAtual += movestoque.Quantidade;
                                 }
                                 else if (movestoque.TipoOperacao == GarteVex.Domain.Models.Enums.TipoOperacao.eSaida)
                                 {
                                     // Subtrai quantidade do saldo
-                                    produto.SaldoAtual -= movestoque.Quantidade;
+                                    estoque.SaldoAtual -= movestoque.Quantidade;
                                     
                                 }
 
-                                // Atualizar o produto no contexto e salvar
-                                _context.Entry(produto).State = EntityState.Modified;
+                                // Atualizar o estoque no contexto e salvar
+                                _context.Entry(estoque).State = EntityState.Modified;
                                 await _context.SaveChangesAsync();
                                 
                             }

@@ -29,14 +29,11 @@ public class CaixaController : ControllerBase
 
         if (!caixaid.HasValue)
         {
-            var caixa1 = await _context.Caixa.FirstOrDefaultAsync();
-            caixa = caixa1!;
+            caixa = (await _context.Caixa.FirstOrDefaultAsync())!;
         }
         else
         {
-            var caixa2 = await _context.Caixa.FirstOrDefaultAsync(c => c.Id == caixaid);
-
-            caixa = caixa2!;
+            caixa = (await _context.Caixa.FirstOrDefaultAsync(c => c.Id == caixaid))!;
         }
 
         if (caixa == null)

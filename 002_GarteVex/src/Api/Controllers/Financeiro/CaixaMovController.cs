@@ -30,24 +30,20 @@ public class CaixaMovController : ControllerBase
 
         if (!caixamovid.HasValue)
         {
-            var caixa1 = await _context.CaixaMov
+            caixa = await _context.CaixaMov
                 .Include(e => e.Caixa)
                 .Include(e => e.Historico)
                 .Include(e => e.Condicao)
                 .ToListAsync();
-
-            caixa = caixa1;
-
         }
         else
         {
-            var caixa2 = await _context.CaixaMov
+            caixa = await _context.CaixaMov
                 .Include(e => e.Caixa)
                 .Include(e => e.Historico)
                 .Include(e => e.Condicao)
                 .Where(c => c.Id == caixamovid)
                 .ToListAsync();
-            caixa = caixa2;
         }
 
         if (caixa.Count == 0)
@@ -82,14 +78,14 @@ public class CaixaMovController : ControllerBase
     [HttpDelete("{id}")]
     public async Task<ActionResult> Delete(Guid id)
     {
-        var conta = await _context.CaixaMov.FirstOrDefaultAsync(x => x.Id.Equals(id));
+        var caixaMov = await _context.CaixaMov.FirstOrDefaultAsync(x => x.Id.Equals(id));
 
-        if (conta == null)
+        if (caixaMov == null)
         {
             return NotFound();
         }
         
-        _context.Remove(conta);
+        _context.Remove(caixaMov);
         await _context.SaveChangesAsync();
 
         return NoContent();
@@ -123,7 +119,7 @@ public class CaixaMovController : ControllerBase
         }
         catch (DbUpdateConcurrencyException)
         {
-            if (!ContaExists(id))
+            if (!CaixaMovExists(id))
             {
                 return NotFound("Conta não encontrada.");
             }
@@ -134,7 +130,7 @@ public class CaixaMovController : ControllerBase
         }
     }
 
-    private bool ContaExists(Guid id)
+    private bool CaixaMovExists(Guid id)
     {
         return _context.CaixaMov.Any(e => e.Id == id);
     }

@@ -28,20 +28,16 @@ public class CondicoesController : ControllerBase
 
         if (!condicaoid.HasValue)
         {
-            var caixa1 = await _context.Condicoes
+            condicoes = await _context.Condicoes
                 .Include(e => e.Forma)
                 .ToListAsync();
-
-            condicoes = caixa1;
         }
         else
         {
-            var caixa2 = await _context.Condicoes
+            condicoes = await _context.Condicoes
                 .Include(e => e.Forma)
                 .Where(c => c.Id == condicaoid)
                 .ToListAsync();
-
-            condicoes = caixa2;
         }
 
         if (condicoes.Count == 0)

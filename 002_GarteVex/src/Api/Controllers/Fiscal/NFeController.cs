@@ -93,34 +93,34 @@ public class NFeController : ControllerBase
                 errors = "Não há certificado configurado"
             });
 
-        var usar = _context.ConfigNFe.FirstOrDefault(m => m.Empresa!.Id == empresaId);
+        var configNFe = _context.ConfigNFe.FirstOrDefault(m => m.Empresa!.Id == empresaId);
 
-        if (usar == null)
+        if (configNFe == null)
             return UnprocessableEntity(new
             {
                 errors = "Config."
             });
 
         _acbrNFe.Config.AtualizarXMLCancelado = true;
-        _acbrNFe.Config.AtualizarXMLCancelado = usar.AtualizarXMLCancelado;
-        _acbrNFe.Config.ExibirErroSchema = usar.ExibirErroSchema;
+        _acbrNFe.Config.AtualizarXMLCancelado = configNFe.AtualizarXMLCancelado;
+        _acbrNFe.Config.ExibirErroSchema = configNFe.ExibirErroSchema;
         _acbrNFe.Config.FormatoAlerta = "TAG:%TAGNIVEL% ID:%ID%/%TAG%(%DESCRICAO%) - %MSG%.";
-        _acbrNFe.Config.FormaEmissao = (TipoEmissao)usar.FormaEmissao;
+        _acbrNFe.Config.FormaEmissao = (TipoEmissao)configNFe.FormaEmissao;
         _acbrNFe.Config.ModeloDF = ModeloNFe.moNFCe;
         _acbrNFe.Config.VersaoDF = VersaoNFe.ve400;
         _acbrNFe.Config.RetirarAcentos = true;
         _acbrNFe.Config.SalvarWS = true;
-        _acbrNFe.Config.PathSalvar = usar.PathSalvarWS;
-        _acbrNFe.Config.PathSchemas = usar.PathSchemas;
-        _acbrNFe.Config.IdCSC = usar.IdCSC;
-        _acbrNFe.Config.CSC = usar.CSC;
+        _acbrNFe.Config.PathSalvar = configNFe.PathSalvarWS;
+        _acbrNFe.Config.PathSchemas = configNFe.PathSchemas;
+        _acbrNFe.Config.IdCSC = configNFe.IdCSC;
+        _acbrNFe.Config.CSC = configNFe.CSC;
         _acbrNFe.Config.DFe.SSLCryptLib = SSLCryptLib.cryWinCrypt;
         _acbrNFe.Config.DFe.SSLHttpLib = SSLHttpLib.httpWinHttp;
         _acbrNFe.Config.DFe.SSLXmlSignLib = SSLXmlSignLib.xsLibXml2;
         _acbrNFe.Config.DFe.UF = "PA";
         _acbrNFe.Config.SSLType = SSLType.LT_TLSv1_2;
         _acbrNFe.Config.Timeout = 1000;
-        _acbrNFe.Config.Ambiente = (TipoAmbiente)usar.Ambiente;
+        _acbrNFe.Config.Ambiente = (TipoAmbiente)configNFe.Ambiente;
         _acbrNFe.Config.Visualizar = false;
         _acbrNFe.Config.SalvarWS = true;
         _acbrNFe.Config.AjustaAguardaConsultaRet = true;

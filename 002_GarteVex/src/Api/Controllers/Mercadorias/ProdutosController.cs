@@ -95,7 +95,7 @@ namespace GarteVex.Api.Controllers.Mercadorias
 				produtos = produtos.Where(c => c.Id == id);
 			}
 
-			var produtoDTO = await produtos.Skip(Math.Max(skip - 1, 0)).Take(take).Include(m => m.Marca).Include(g => g.Grupo).Include(u => u.Unidade).Include(n => n.NCM)
+			return await produtos.Skip(Math.Max(skip - 1, 0)).Take(take).Include(m => m.Marca).Include(g => g.Grupo).Include(u => u.Unidade).Include(n => n.NCM)
 				.Include(c => c.CEST).Include(t => t.TipoItem).Include(o => o.CSTOrigem)
 				.Select(c => new ProdutoDTO
 				{
@@ -118,8 +118,6 @@ namespace GarteVex.Api.Controllers.Mercadorias
 					Composicao = c.Composicao,
 					Complemento = c.Complemento
 				}).ToListAsync();
-
-			return produtoDTO;
 		}
 
 		[HttpPatch("{id}")]
