@@ -39,9 +39,6 @@ namespace GarteVex.Domain.Models.Cadastros
         public int? Natural { get; set; }
         public EstadoCivil? EstadoCivil { get; set; }
         public virtual ICollection<Endereco> Endereco { get; set; }
-        /// <summary>
-        /// Not virtual, unlike Endereco, so it is not lazily loaded.
-        /// </summary>
         public ICollection<Contato> Contato { get; set; }
         public bool? AdmCart { get; set; }
         public bool? Contador { get; set; }

@@ -17,7 +17,7 @@ namespace GarteVex.Domain.Models.Fiscal
         public string CFOPInterno { get; set; }
         public string CFOPExterno { get; set; }
         /// <summary>
-        /// CSTPISCONFINS and CSTIPI reuse this same CSTICMS enum type rather than their own.
+        /// CSTPISCONFINS and CSTIPI reuse this same CSTICMS type rather than their own.
         /// </summary>
         public CSTICMS CSTICMS { get; set; }
         public decimal? pICMS { get; set; }
