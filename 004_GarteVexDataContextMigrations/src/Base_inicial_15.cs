@@ -7,11 +7,5 @@ namespace GarteVex.DataContext.Migrations
     /// <inheritdoc />
     public partial class Base_inicial_15 : Migration
     {
-        /// <summary>
-        /// EF Core creates migrations through a public parameterless constructor.
-        /// </summary>
-        public Base_inicial_15()
-        {
-        }
     }
 }

@@ -9,12 +9,5 @@ namespace GarteVex.DataContext.Migrations
 {
     public partial class Base_inicial_7 : Migration
     {
-        /// <summary>
-        /// Empty constructor; the migration's schema steps and identifier come from other parts of
-        /// this partial class.
-        /// </summary>
-        public Base_inicial_7()
-        {
-        }
     }
 }

@@ -8,7 +8,7 @@ namespace GarteVex.DataContext.Migrations
 {
     public partial class base_inicial : Migration
     {
-        protected override void Down(Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
+        protected override void Down(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.DropTable(
                 name: "AspNetRoleClaims");
@@ -177,4 +177,3 @@ namespace GarteVex.DataContext.Migrations
         }
     }
 }
-#pragma warning restore 612, 618
