@@ -355,7 +355,7 @@ namespace GarteVex.Controllers
                     var empresaExistente = await _context.Empresas.FirstOrDefaultAsync(e => e.PessoaId == cadastrada.Id);
                     if (empresaExistente != null)
                     {
-                        return StatusCode(401, "Este CNPJ já está cadastrado!");
+                        return StatusCode(StatusCodes.Status401Unauthorized, "Este CNPJ já está cadastrado!");
                     }
                 }
                 // Valida se a senha e confirmação são iguais
@@ -401,7 +401,7 @@ namespace GarteVex.Controllers
                     var mensagem = $"Seu código de validação é: {validationCode}";
                     await ServicoEmail.EnviaEmailAsync(user.Email, user.UserName, "Código de Validação GarteVex", mensagem);
 
-                    return StatusCode(201, empresa);
+                    return StatusCode(StatusCodes.Status201Created, empresa);
                 }
                 else
                 {
@@ -411,7 +411,7 @@ namespace GarteVex.Controllers
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
         }
 
@@ -428,7 +428,7 @@ namespace GarteVex.Controllers
                 var cadastrada = await _context.Pessoas.Where(e => e.CPFCNPJ == filial.CNPJ).ToListAsync();
                 if (cadastrada.Count > 0)
                 {
-                    return StatusCode(401, "Este CNPJ já está cadastrado!");
+                    return StatusCode(StatusCodes.Status401Unauthorized, "Este CNPJ já está cadastrado!");
                 }
 
                 var pessoa = new Pessoa
@@ -449,11 +449,11 @@ namespace GarteVex.Controllers
                 _context.Pessoas.Add(pessoa);
                 _context.Empresas.Add(empresa);
                 await _context.SaveChangesAsync();
-                return StatusCode(201, filial);
+                return StatusCode(StatusCodes.Status201Created, filial);
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
         }
 
@@ -496,11 +496,11 @@ namespace GarteVex.Controllers
                 }
                 _context.SaveChanges();
 
-                return StatusCode(201, endereco1);
+                return StatusCode(StatusCodes.Status201Created, endereco1);
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
         }
 

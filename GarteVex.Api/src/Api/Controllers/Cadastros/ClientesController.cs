@@ -105,22 +105,22 @@ namespace GarteVex.Api.Controllers.Cadastros
                     entity.Id = Guid.NewGuid();
                     _context.Enderecos.Add(entity);
                     await _context.SaveChangesAsync().ConfigureAwait(false);
-                    return StatusCode(201, entity);
+                    return StatusCode(StatusCodes.Status201Created, entity);
                 }
                 else
                 {
                     _context.Enderecos.Update(entity);
                     await _context.SaveChangesAsync().ConfigureAwait(false);
-                    return StatusCode(200, entity);
+                    return StatusCode(StatusCodes.Status200OK, entity);
                 }
             }
             catch (DbUpdateException ex)
             {
-                return StatusCode(500, "Erro ao salvar no banco de dados. Detalhes: " + ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, "Erro ao salvar no banco de dados. Detalhes: " + ex.Message);
             }
             catch (Exception ex)
             {
-                return StatusCode(500, "Erro interno. Detalhes: " + ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, "Erro interno. Detalhes: " + ex.Message);
             }
         }
 
@@ -162,18 +162,18 @@ namespace GarteVex.Api.Controllers.Cadastros
                         entity.Nome = "EU";
                     _context.Contatos.Add(entity);
                     await _context.SaveChangesAsync().ConfigureAwait(false);
-                    return StatusCode(201, entity);
+                    return StatusCode(StatusCodes.Status201Created, entity);
                 }
                 else
                 {
                     _context.Contatos.Update(entity);
                     await _context.SaveChangesAsync().ConfigureAwait(false);
-                    return StatusCode(200, entity);
+                    return StatusCode(StatusCodes.Status200OK, entity);
                 }
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
 
 

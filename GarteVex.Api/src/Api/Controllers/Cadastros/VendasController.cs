@@ -160,7 +160,7 @@ namespace GarteVex.Api.Controllers.Cadastros
 
             var vendaSalva = await _context.Vendas.FindAsync(novaVenda.Id);
             var returnVenda = _mapper.Map<VendaDTO>(vendaSalva);
-            return StatusCode(200, returnVenda);
+            return StatusCode(StatusCodes.Status200OK, returnVenda);
         }
 
         //Api para adicionar produto a uma venda existente(pré venda)
@@ -268,12 +268,12 @@ namespace GarteVex.Api.Controllers.Cadastros
 
                 var itemSalvo = await _context.ItensVenda.FindAsync(newVdaItem.Id);
                 var returnVendaItem = _mapper.Map<VendaItemDTOs>(itemSalvo);
-                return StatusCode(200, returnVendaItem);
+                return StatusCode(StatusCodes.Status200OK, returnVendaItem);
 
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
 
         }
@@ -381,12 +381,12 @@ namespace GarteVex.Api.Controllers.Cadastros
                 await transacao.CommitAsync();
                 var salvavenda = await _context.Vendas.FindAsync(venda.Id);
                 var returnVenda = _mapper.Map<VendaDTO>(salvavenda);
-                return StatusCode(200, returnVenda);
+                return StatusCode(StatusCodes.Status200OK, returnVenda);
 
             }
             catch (Exception ex)
             {
-                return StatusCode(500, ex.Message);
+                return StatusCode(StatusCodes.Status500InternalServerError, ex.Message);
             }
 
         }

@@ -37,11 +37,11 @@ namespace GarteVex.Api.Controllers.Mercadorias
 			try
 			{
 				ActionResult<MovEstoqueDTOe> res = await _coreEstoque.MovEstoque(mov_estoque);
-				return StatusCode(201, res);
+				return StatusCode(StatusCodes.Status201Created, res);
 			}
 			catch (Exception ex)
 			{
-				return StatusCode(500, ex.InnerException);
+				return StatusCode(StatusCodes.Status500InternalServerError, ex.InnerException);
 			}
 		}
 	}
